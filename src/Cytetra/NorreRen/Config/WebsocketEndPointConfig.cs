@@ -100,7 +100,7 @@ namespace Cytetra.NorreRen.Config
       public const int ServerIpFieldNumber = 2;
       private static readonly string ServerIpDefaultValue =
          System.Text.Encoding.UTF8.GetString(
-            Convert.FromBase64String(""), 0, 7);
+            Convert.FromBase64String("MC4wLjAuMA=="), 0, 7);
       private string serverIp_;
 
       [DebuggerNonUserCode]
