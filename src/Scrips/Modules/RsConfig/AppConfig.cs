@@ -13,6 +13,7 @@ namespace Assets.Scrips.Modules.RsConfig
         public int runMode;
         public uint slamFrameCount;
         public bool printAppLog;
+        public string hmiServerIp = "10.40.55.84";
         
         /// <summary>
         /// These defaults apply only when AppConfig.json cannot be read or parsed.

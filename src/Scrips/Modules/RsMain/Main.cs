@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using Assets.Libs.Common;
-using Assets.Libs.Config;
 using Assets.Libs.Core;
 using Assets.Libs.NLog;
 using Assets.Scripts.Modules.RsLanguage;
@@ -125,7 +124,7 @@ namespace Assets.Scrips.Modules.RsMain
         private void InitResources()
         {
             Singleton<ResourceManager>.Instance.Init();
-            ColorConfig.Init();
+            ColorTable.Init();
         }
 
         /// Model初始化

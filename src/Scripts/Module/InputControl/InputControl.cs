@@ -2,6 +2,7 @@ using Assets.Scrips.Modules.RsConfig;
 using Assets.Scrips.Modules.RsConfig.CameraData;
 using Assets.Libs.Core;
 using UnityEngine;
+using ECameraView = Assets.Scrips.Modules.RsConfig.CameraData.CameraView;
 
 namespace Assets.Scripts.Module.InputControl
 {

@@ -1,5 +1,4 @@
 using System;
-using Assets.Libs.Config;
 using Assets.Libs.Core;
 using Assets.Libs.Util.Event;
 using Assets.Scripts.Modules.RsLanguage;

@@ -6,6 +6,7 @@ using Assets.Libs.Util.Event;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
+using EventConst = Assets.Scrips.Modules.RsEvent.EventConstGlobal;
 
 namespace Assets.Scrips.Modules.RsMain.Levels
 {

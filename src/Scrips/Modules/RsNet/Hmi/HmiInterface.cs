@@ -51,8 +51,7 @@ namespace Assets.Scrips.Modules.RsNet.Hmi
         public void SetIpPortConnect()
         {
             var appConfig = ConfigGlobal.Instance.appConfig;
-            // The host is fixed here, and appConfig is read but not used.
-            var ip = "10.40.55.84";
+            var ip = appConfig.hmiServerIp;
             HmiSocketItem.SetIpPortConnect(ip);
         }
 

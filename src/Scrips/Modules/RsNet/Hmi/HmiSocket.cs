@@ -4,7 +4,6 @@ using System.Text;
 using System.Threading.Tasks;
 using Assets.GoogleProtoBuf.Utils;
 using Assets.Libs.Core;
-using Assets.Libs.Util.Debug;
 using Assets.Libs.Util.Event;
 using Assets.Scrips.Modules.RsConfig;
 using Assets.Scrips.Modules.RsNet.Hmi.Data;

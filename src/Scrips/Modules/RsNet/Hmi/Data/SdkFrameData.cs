@@ -203,27 +203,25 @@ namespace Assets.Scrips.Modules.RsNet.Hmi.Data
             dataIn.positionTimestamp = positionTimestamp;
             dataIn.positionValid = positionValid;
 
-            if (points != null && points.Length > 0)
+            if (points != null && pointCloudLength > 0)
             {
-                dataIn.ResizePointCloud((uint) points.Length);
-                Array.Copy(points, 0, dataIn.points, 0, points.Length);
+                dataIn.ResizePointCloud(pointCloudLength);
+                Array.Copy(points, 0, dataIn.points, 0, pointCloudLength);
             }
             dataIn.pointCloudValid = pointCloudValid;
 
-            // The SLAM cloud in the target is filled from this frame's points, not from
-            // slamPoints.
             dataIn.slamPointCloudValid = false;
-            if (points != null && points.Length > 0)
+            if (slamPoints != null && slamPointCloudLength > 0)
             {
-                dataIn.ResizeSlamPointCloud((uint) points.Length);
-                Array.Copy(points, 0, dataIn.slamPoints, 0, points.Length);
+                dataIn.ResizeSlamPointCloud(slamPointCloudLength);
+                Array.Copy(slamPoints, 0, dataIn.slamPoints, 0, slamPointCloudLength);
                 dataIn.slamPointCloudValid = true;
             }
 
-            if (triangles != null && triangles.Length > 0)
+            if (triangles != null && trianglesLength > 0)
             {
-                dataIn.ResizeTriangle((uint) triangles.Length);
-                Array.Copy(triangles, 0, dataIn.triangles, 0, triangles.Length);
+                dataIn.ResizeTriangle(trianglesLength);
+                Array.Copy(triangles, 0, dataIn.triangles, 0, trianglesLength);
             }
             dataIn.trianglesValid = trianglesValid;
 

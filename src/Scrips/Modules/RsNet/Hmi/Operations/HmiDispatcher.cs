@@ -5,6 +5,8 @@ using Assets.Libs.Core;
 using Assets.Scrips.Modules.RsNet.Hmi.Data;
 using Cytetra;
 using UnityEngine;
+using AcviewerMsgs = Cytetra.AcviewerMsgs;
+using HmiMsgs = Cytetra.HmiMsgs;
 
 namespace Assets.Scrips.Modules.RsNet.Hmi.Operations
 {

@@ -11,6 +11,7 @@ using Assets.Scrips.RsUtils;
 using Google.Protobuf;
 using Cytetra;
 using UnityEngine;
+using AcviewerMsgs = Cytetra.AcviewerMsgs;
 using HmiMsgs = Cytetra.HmiMsgs;
 
 namespace Assets.Scrips.Modules.RsNet.Hmi.Operations

@@ -387,7 +387,6 @@ namespace Assets.Scrips.Modules.RsNet.Hmi.Socket
                 }
                 if (_revThread != null)
                 {
-                    _revThread.Interrupt();
                     // A receive thread blocked in ReceiveFrom does not see the flag; Abort and the
                     // socket close below end the wait.
                     _revThread.Abort();
@@ -396,7 +395,6 @@ namespace Assets.Scrips.Modules.RsNet.Hmi.Socket
 
                 if (_workThread != null)
                 {
-                    _workThread.Interrupt();
                     _workThread.Abort();
                     _workThread = null;
                 }

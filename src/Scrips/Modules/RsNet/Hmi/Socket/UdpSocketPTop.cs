@@ -268,7 +268,6 @@ namespace Assets.Scrips.Modules.RsNet.Hmi.Socket
 
                 if (_revThread != null)
                 {
-                    _revThread.Interrupt();
                     // Needed for a receive thread still blocked inside ReceiveFrom, which never
                     // rechecks its flag.
                     _revThread.Abort();
@@ -277,7 +276,6 @@ namespace Assets.Scrips.Modules.RsNet.Hmi.Socket
 
                 if (_workThread != null)
                 {
-                    _workThread.Interrupt();
                     _workThread.Abort();
                     _workThread = null;
                 }

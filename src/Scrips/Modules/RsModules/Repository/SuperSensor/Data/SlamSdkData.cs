@@ -81,7 +81,7 @@ namespace Assets.Scrips.Modules.RsModules.Repository.SuperSensor.Data
         /// </summary>
         /// <param name="slamDataReadPath">slam数据bag包所在文件夹路径</param>
         /// <param name="slamDataExportPath">slam数据bag包导出数据存储路径</param>
-        public int StartSlamDataExporter(string slamDataReadPath, string slamDataExportPath, Action onSuccessful)
+        public int StartSlamDataExporter(string slamDataReadPath, string slamDataExportPath, Action onSuccessful = null)
         {
             // true and 1073741824 (1024 * 1024 * 1024 bytes) are passed straight to the exporter.
             var res = SensorSdkApi.StartSlamDataExporter(slamDataReadPath, slamDataExportPath, true, 1073741824); // 1G
@@ -98,7 +98,7 @@ namespace Assets.Scrips.Modules.RsModules.Repository.SuperSensor.Data
         /// 获取SLAM数据导出进度
         /// </summary>
         /// <param name="progress">数据导出进度, 范围0~100</param>
-        public int GetSlamDataExporterProgress(out int progress, Action onSuccessful)
+        public int GetSlamDataExporterProgress(out int progress, Action onSuccessful = null)
         {
             var res = SensorSdkApi.GetSlamDataExporterProgress(out progress);
             if (res == 0)
@@ -114,7 +114,7 @@ namespace Assets.Scrips.Modules.RsModules.Repository.SuperSensor.Data
         /// 获取SLAM数据导出状态
         /// </summary>
         /// <param name="status">true: 导出完成 false: 导出未完成</param>
-        public int CheckSlamDataExporterStatus(out bool status, Action onSuccessful)
+        public int CheckSlamDataExporterStatus(out bool status, Action onSuccessful = null)
         {
             var res = SensorSdkApi.CheckSlamDataExporterStatus(out status);
             if (res == 0)
@@ -129,7 +129,7 @@ namespace Assets.Scrips.Modules.RsModules.Repository.SuperSensor.Data
         /// <summary>
         /// 停止SLAM数据导出
         /// </summary>
-        public int StopSlamDataExporter(Action onSuccessful)
+        public int StopSlamDataExporter(Action onSuccessful = null)
         {
             var res = SensorSdkApi.StopSlamDataExporter();
             if (res == 0)

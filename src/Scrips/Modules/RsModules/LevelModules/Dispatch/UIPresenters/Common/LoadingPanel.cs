@@ -2,6 +2,7 @@ using Assets.Libs.Core.Base.Presenters;
 using Assets.Libs.Util.Event;
 using Assets.Scripts.Modules.RsLanguage;
 using Assets.Scrips.Modules.RsModules.Repository.SuperSensor;
+using SuperSensorEvent = Assets.Scrips.Modules.RsModules.Event.EventConst;
 using UnityEngine;
 
 namespace Assets.Scrips.Modules.RsModules.LevelModules.Dispatch.UIPresenters.Common

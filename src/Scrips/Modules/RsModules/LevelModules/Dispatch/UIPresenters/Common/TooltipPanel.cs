@@ -2,6 +2,7 @@ using Assets.Libs.Common;
 using Assets.Libs.Core.Base.Presenters;
 using Assets.Libs.Util.Event;
 using Assets.Scrips.Modules.RsModules.Repository.SuperSensor;
+using SuperSensorEvent = Assets.Scrips.Modules.RsModules.Event.EventConst;
 using System.Collections;
 using TMPro;
 using UnityEngine;

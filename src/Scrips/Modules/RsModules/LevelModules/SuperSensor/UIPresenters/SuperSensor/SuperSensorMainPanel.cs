@@ -328,7 +328,7 @@ namespace Assets.Scrips.Modules.RsModules.LevelModules.SuperSensor.UIPresenters.
             var rsConfigGlobal = Singleton<ConfigGlobal>.Instance;
             rsConfigGlobal.enableSensorRgbCamera = !rsConfigGlobal.enableSensorRgbCamera;
             // Full-screen target is reset to Sensor on every toggle.
-            rsConfigGlobal.windowCameraFullScreenType = ConfigGlobal.WindowCameraFullScreenType.Sensor;
+            rsConfigGlobal.windowCameraFullScreenType = WindowCameraFullScreenType.Sensor;
             UpdateEnableRgbCamera();
         }
 

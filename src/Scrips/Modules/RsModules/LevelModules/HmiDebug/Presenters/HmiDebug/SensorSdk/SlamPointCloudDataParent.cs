@@ -4,6 +4,7 @@ using Assets.Libs.Core;
 using Assets.Libs.Util.Event;
 using Assets.Plugins.SensorSdk.Scripts;
 using Assets.Scrips.Modules.RsConfig;
+using Assets.Scrips.Modules.RsModules.Event;
 using Assets.Scrips.Modules.RsNet.Hmi.Data;
 using UnityEngine;
 

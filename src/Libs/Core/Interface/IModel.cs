@@ -1,0 +1,8 @@
+namespace Assets.Libs.Core.Interface
+{
+    public interface IModel
+    {
+        void Create();
+        void Dispose();
+    }
+}

@@ -1,0 +1,7 @@
+namespace Assets.Libs.Core.Interface
+{
+    public interface IUpdate
+    {
+        void Update();
+    }
+}

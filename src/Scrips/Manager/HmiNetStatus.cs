@@ -1,0 +1,9 @@
+namespace Assets.Scrips.Manager
+{
+    public enum HmiNetStatus
+    {
+        NotConnected,
+        DisConnect,
+        Connected
+    }
+}

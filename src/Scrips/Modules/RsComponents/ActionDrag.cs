@@ -1,0 +1,6 @@
+using UnityEngine;
+
+namespace Assets.Scrips.Modules.RsComponents
+{
+    public delegate void ActionDrag(Vector2 delta);
+}

@@ -1,0 +1,8 @@
+namespace Assets.Scrips.Modules.RsMain.Levels.LevelUtils
+{
+    public enum LevelType
+    {
+        None,
+        SuperSensor
+    }
+}

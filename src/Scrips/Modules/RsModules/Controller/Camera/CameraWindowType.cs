@@ -1,0 +1,7 @@
+namespace Assets.Scrips.Modules.RsModules.Controller.Camera
+{
+    public enum CameraWindowType
+    {
+        CloseCamera
+    }
+}

@@ -1,0 +1,8 @@
+namespace Assets.Scripts.Modules.RsLanguage
+{
+    public enum Language
+    {
+        Ch,
+        En
+    }
+}
