@@ -564,6 +564,7 @@ namespace UnityEngine
                 case Button b: return $" [Button{Off(b)}]";
                 case TMP_Text x: return $" [Text {Q(x.text)}{(x.enabled ? "" : " hidden")}]";
                 case Graphic g when !g.enabled: return $" [{g.GetType().Name} hidden]";
+                case MeshFilter m when m.mesh != null: return $" [Mesh {m.mesh.vertexCount}]";
                 default: return "";
             }
         }
