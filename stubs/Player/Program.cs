@@ -7,6 +7,7 @@ using Assets.Scrips.Modules.RsComponents;
 using Assets.Scrips.Modules.RsMain.Levels;
 using UnityEngine;
 using UnityEngine.UI;
+using InputControl = Assets.Scripts.Module.InputControl.InputControl;
 using MainBehaviour = Assets.Scrips.Modules.RsMain.Main;
 
 namespace Player
@@ -28,6 +29,9 @@ namespace Player
                 var camera = main.gameObject.AddComponent<Camera>();
                 main.Find("PointCloudCamera").GetComponent<Camera>();
                 main.gameObject.AddComponent<CameraProperty>().currentCamera = camera;
+                var input = new GameObject("InputControl").AddComponent<InputControl>();
+                input.obj = input.transform;
+                input.modelCamera = camera;
             });
         }
 

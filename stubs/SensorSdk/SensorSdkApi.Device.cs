@@ -43,13 +43,14 @@ namespace Assets.Plugins.SensorSdk.Scripts
 
         private static string AppCalibrationFile => Path.Combine(_configDirectory, CalibrationFile);
 
-        /// <summary>Calls back with the SdkDeviceInfo array; the device is always online (event type 1).</summary>
+        /// <summary>Calls back with the SdkDeviceInfo array: the device, always online (event type 1), or none for uuid "none".</summary>
         public static int GetDeviceList(IntPtr getArrayInfo)
         {
             using (var scope = new NativeScope())
             {
                 var info = new SdkDeviceInfo { uuid = scope.Text(DeviceUuid), eventType = 1, isOpen = _deviceOpen };
-                Callback<GetArrayInfo>(getArrayInfo)(scope.Array(new[] { info }), 1);
+                var list = DeviceUuid == "none" ? new SdkDeviceInfo[0] : new[] { info };
+                Callback<GetArrayInfo>(getArrayInfo)(scope.Array(list), (uint)list.Length);
             }
             return 0;
         }

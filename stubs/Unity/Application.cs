@@ -55,7 +55,13 @@ namespace UnityEngine
         public static RuntimePlatform platform => Path.DirectorySeparatorChar == '\\' ? RuntimePlatform.WindowsPlayer
             : Directory.Exists("/System/Library") ? RuntimePlatform.OSXPlayer : RuntimePlatform.LinuxPlayer;
 
-        public static void Quit() => Host.QuitRequested = true;
+        public static event Func<bool> wantsToQuit;
+
+        public static void Quit()
+        {
+            if (wantsToQuit == null || wantsToQuit.GetInvocationList().All(f => ((Func<bool>)f)())) Host.QuitRequested = true;
+        }
+
         public static void OpenURL(string url) => Console.Out.WriteLine("open " + url);
     }
 

@@ -36,7 +36,7 @@ namespace UnityEngine.EventSystems
 
     public class UIBehaviour : MonoBehaviour
     {
-        internal bool IsActive() => isActiveAndEnabled;
+        public bool IsActive() => isActiveAndEnabled;
     }
 
     public class EventSystem : UIBehaviour

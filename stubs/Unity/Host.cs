@@ -33,6 +33,7 @@ namespace UnityEngine
         static double _next;
         static float _lastClick;
         static GameObject _lastPress;
+        static int _clicks;
 
         public static bool QuitRequested { get; internal set; }
 
@@ -329,8 +330,16 @@ namespace UnityEngine
                 go = new GameObject(parts[0]);
             }
             var t = go.transform;
-            for (int i = 1; i < parts.Length && t is object; i++) t = make ? t.Find(parts[i]) : t.Child(parts[i]);
+            for (int i = 1; i < parts.Length && t is object; i++) t = Step(t, parts[i], make);
             return t?._go;
+        }
+
+        // "name#N" is the N-th child of that name (from 1), as the clones of a list row share one name.
+        static Transform Step(Transform t, string part, bool make)
+        {
+            int k = part.LastIndexOf('#');
+            if (k < 0 || !int.TryParse(part.Substring(k + 1), out int n)) return make ? t.Find(part) : t.Child(part);
+            return t._children.Where(c => c._go.name == part.Substring(0, k)).ElementAtOrDefault(n - 1);
         }
 
         internal static string[] Pick() => _picks.Count > 0 ? new[] { _picks.Dequeue() } : new string[0];
@@ -383,6 +392,7 @@ namespace UnityEngine
         static string Pointed(string path, Action<GameObject> act)
         {
             var go = Lookup(Unquote(path), true);
+            if (go is null) return $"not found: {Unquote(path)}\n";
             var result = go.activeInHierarchy ? "" : $"inactive: {Unquote(path)}\n";
             act(go);
             return result;
@@ -409,7 +419,7 @@ namespace UnityEngine
                 if (press is null) return;
                 ExecuteEvents.Execute<IPointerUpHandler>(press, data, (h, d) => h.OnPointerUp((PointerEventData)d));
                 if (!go.activeInHierarchy || press != ExecuteEvents.GetEventHandler<IPointerClickHandler>(go)) return;
-                data.clickCount = press == _lastPress && Time.realtimeSinceStartup - _lastClick < 0.3f ? 2 : 1;
+                data.clickCount = _clicks = press == _lastPress && Time.realtimeSinceStartup - _lastClick < 0.3f ? _clicks + 1 : 1;
                 _lastPress = press;
                 _lastClick = Time.realtimeSinceStartup;
                 ExecuteEvents.Execute(press, data, ExecuteEvents.pointerClickHandler);
@@ -565,8 +575,40 @@ namespace UnityEngine
                 case TMP_Text x: return $" [Text {Q(x.text)}{(x.enabled ? "" : " hidden")}]";
                 case Graphic g when !g.enabled: return $" [{g.GetType().Name} hidden]";
                 case MeshFilter m when m.mesh != null: return $" [Mesh {m.mesh.vertexCount}]";
+                case Renderer r when r.sharedMaterial != null: return $" [Material{string.Concat(r.sharedMaterial._values.Select(p => $" {p.Key} {N(p.Value)}"))}]";
+                case Camera k: return k.orthographic ? $" [Camera orthographic {N(k.orthographicSize)}]" : $" [Camera perspective {N(k.fieldOfView)}]";
+                case Transform t:
+                    return (t._lp.sqrMagnitude > 1e-8f ? $" [at {N(t._lp)}]" : "") + (Math.Abs(t._lr.w) < 0.999999f ? $" [turned {N(Euler(t._lr))}]" : "")
+                           + ((t._ls - Vector3.one).sqrMagnitude > 1e-8f ? $" [scaled {N(t._ls)}]" : "");
                 default: return "";
             }
+        }
+
+        // A number, vector or colour as show prints it.
+        static string N(object v)
+        {
+            string F(float f) => f.ToString("0.###", CultureInfo.InvariantCulture);
+            switch (v)
+            {
+                case float f: return F(f);
+                case Vector3 p: return $"({F(p.x)}, {F(p.y)}, {F(p.z)})";
+                case Color k: return $"({F(k.r)}, {F(k.g)}, {F(k.b)}, {F(k.a)})";
+                default: return v.ToString();
+            }
+        }
+
+        // Euler angles in degrees (-180, 180], in the order Quaternion.Euler applies them.
+        static Vector3 Euler(Quaternion q)
+        {
+            float D(double r)
+            {
+                double d = Math.Round(r * Mathf.Rad2Deg, 3);
+                return (float)(d <= -180 ? d + 360 : d);
+            }
+
+            return new Vector3(D(Math.Asin(Math.Max(-1, Math.Min(1, 2 * (q.w * q.x - q.y * q.z))))),
+                D(Math.Atan2(2 * (q.w * q.y + q.x * q.z), 1 - 2 * (q.x * q.x + q.y * q.y))),
+                D(Math.Atan2(2 * (q.w * q.z + q.x * q.y), 1 - 2 * (q.x * q.x + q.z * q.z))));
         }
 
         sealed class FrameContext : SynchronizationContext

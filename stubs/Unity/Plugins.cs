@@ -36,11 +36,12 @@ namespace Michsky.MUIP
         public RangeMinSlider minSlider => _min != null ? _min : _min = transform.Find("MinSlider").GetComponent<RangeMinSlider>();
         public RangeMaxSlider maxSlider => _max != null ? _max : _max = transform.Find("MaxSlider").GetComponent<RangeMaxSlider>();
         public float CurrentLowerValue => minSlider.value;
-        public float CurrentUpperValue => maxSlider.value;
+        public float CurrentUpperValue => maxSlider.maxValue - maxSlider.value + maxSlider.minValue;
     }
 
     public class RangeMinSlider : Slider { }
 
+    // Its value runs reversed, as in the pack: 0 puts the upper end at maxValue.
     public class RangeMaxSlider : Slider
     {
         public void Refresh(float value) => this.value = value;

@@ -209,7 +209,7 @@ namespace UnityEngine
 
     public class Material : Object
     {
-        readonly Dictionary<string, object> _values = new Dictionary<string, object>();
+        internal readonly Dictionary<string, object> _values = new Dictionary<string, object>();
         public Material(Shader shader) { }
         public void SetColor(string name, Color value) => _values[name] = value;
         public void SetFloat(string name, float value) => _values[name] = value;

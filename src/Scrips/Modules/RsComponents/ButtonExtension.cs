@@ -17,6 +17,7 @@ namespace Assets.Scrips.Modules.RsComponents
 
         public override void OnPointerClick(PointerEventData eventData)
         {
+            if (eventData.button != PointerEventData.InputButton.Left || !IsActive() || !IsInteractable()) return;
             // A third or later rapid click fires neither event.
             if (eventData.clickCount == 2)
             {
@@ -24,7 +25,6 @@ namespace Assets.Scrips.Modules.RsComponents
             }
             else if (eventData.clickCount == 1)
             {
-                // Invokes onClick directly, without calling the base handler.
                 onClick.Invoke();
             }
         }

@@ -369,14 +369,14 @@ namespace Assets.Scrips.Modules.RsComponents
         {
             if (Input.GetAxis("Mouse ScrollWheel") < -zoomThreshold)
             {
-                // For example, one wheel notch down turns a size of 80 into 73.6. A notch up turns
-                // it into 86.4.
-                UpdateSize(0.92f);
+                // For example, one wheel notch down turns a size of 80 into 86.4. A notch up turns
+                // it into 73.6, zooming in as in the front view.
+                UpdateSize(1.08f);
             }
 
             if (Input.GetAxis("Mouse ScrollWheel") > zoomThreshold)
             {
-                UpdateSize(1.08f);
+                UpdateSize(0.92f);
             }
         }
 

@@ -62,9 +62,10 @@ namespace Assets.Scripts.Module.InputControl
 		void Update()
 		{
 			var cameraConfig = Singleton<ConfigGlobal>.Instance.CameraConfig;
-			// Wheel zoom runs every frame before the branch below, so enableScale does not gate
-			// it.
-			UpdateScallingWithStandalone();
+			if (enableScale)
+			{
+				UpdateScallingWithStandalone();
+			}
 			// Touch support
 			if (Input.touchSupported)
 			{

@@ -1,5 +1,6 @@
 using Assets.Libs.Core;
 using Assets.Scrips.Modules.RsModules.Repository.SuperSensor.Data;
+using Assets.Scrips.Modules.RsNet.Hmi;
 using Assets.Scrips.Modules.UIPresenters.Dialog.Data;
 
 namespace Assets.Scrips.Modules.RsModules.Repository.SuperSensor
@@ -34,11 +35,13 @@ namespace Assets.Scrips.Modules.RsModules.Repository.SuperSensor
             DeviceData = new DeviceData();
             DeviceData.Init();
             CommonOperationData = new CommonOperationData();
+            Singleton<HmiInterface>.Instance.Init();
         }
 
         public void Update()
         {
             DeviceData.Update();
+            Singleton<HmiInterface>.Instance.Update();
         }
 
         public void Dispose()
@@ -52,6 +55,7 @@ namespace Assets.Scrips.Modules.RsModules.Repository.SuperSensor
             Rendering.Dispose();
             VersionData.Dispose();
             SlamSdkData.Dispose();
+            Singleton<HmiInterface>.Instance.Destroy();
         }
 
         /// <summary>

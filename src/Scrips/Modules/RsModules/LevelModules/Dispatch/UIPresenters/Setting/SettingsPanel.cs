@@ -640,6 +640,7 @@ namespace Assets.Scrips.Modules.RsModules.LevelModules.Dispatch.UIPresenters.Set
         /// </summary>
         private void SystemLanguageChange()
         {
+            UpdateLanguageSet();
             // 坐标轴
             parent.Find("TopLeft/MainPanel/CoordinateAxis/Name").GetComponent<TMP_Text>().text =
                 LanguageModel.GetCurLanguageValue(36);

@@ -6,6 +6,7 @@ using Assets.Libs.Util.Event;
 using Assets.Plugins.SensorSdk.Scripts;
 using Assets.Scrips.Modules.RsConfig;
 using Assets.Scrips.Modules.RsModules.Repository.SuperSensor;
+using Assets.Scrips.Modules.RsNet.Hmi;
 using Assets.Scrips.Modules.RsNet.Hmi.Data;
 using UnityEngine;
 
@@ -82,7 +83,8 @@ namespace Assets.Scrips.Modules.RsModules.LevelModules.HmiDebug.Presenters.HmiDe
         /// </summary>
         public override void Update()
         {
-            SdkFrameData frame = Singleton<SuperSensorRepository>.Instance.Rendering.GetFrameData();
+            SdkFrameData frame = Singleton<SuperSensorRepository>.Instance.Rendering.GetFrameData() ??
+                                 Singleton<HmiInterface>.Instance.GetFrameData();
             if (frame == null)
             {
                 if (!_isTimeout && Environment.TickCount - _lastFrameTick > FrameTimeoutMs)
