@@ -13,6 +13,16 @@ namespace HmiServer
             _server = server;
         }
 
+        protected override void OnOpen()
+        {
+            System.Console.WriteLine($"client connected on port {Context.RequestUri.Port}");
+        }
+
+        protected override void OnClose(CloseEventArgs e)
+        {
+            System.Console.WriteLine($"client left port {Context.RequestUri.Port}");
+        }
+
         protected override void OnMessage(MessageEventArgs e)
         {
             byte[] answer = _server.Answer(e.RawData);
