@@ -1,8 +1,5 @@
 // Stand-in for the sensor-side HMI server: answers /hmi/request and pushes /hmi/render frames built from a points file.
 using System;
-using System.Globalization;
-using System.IO;
-using System.Linq;
 using System.Net;
 using System.Runtime.InteropServices;
 using System.Threading;
@@ -94,37 +91,16 @@ namespace HmiServer
         /// <summary>
         /// An /hmi/render envelope whose point cloud holds the points file's `x y z r g b` lines.
         /// </summary>
-        public static byte[] RenderMessage(string pointsFile)
+        public static unsafe byte[] RenderMessage(string pointsFile)
         {
-            string[] lines = File.ReadAllLines(pointsFile).Where(line => line.Trim().Length > 0).ToArray();
-            int pointSize = Marshal.SizeOf(typeof(SdkPoint));
-            var data = new byte[lines.Length * pointSize];
-            IntPtr buffer = Marshal.AllocHGlobal(pointSize);
-            try
+            SdkPoint[] points = PointsFile.Read(pointsFile);
+            var data = new byte[points.Length * sizeof(SdkPoint)];
+            fixed (SdkPoint* p = points)
             {
-                for (int i = 0; i < lines.Length; i++)
-                {
-                    string[] v = lines[i].Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
-                    var point = new SdkPoint
-                    {
-                        x = float.Parse(v[0], CultureInfo.InvariantCulture),
-                        y = float.Parse(v[1], CultureInfo.InvariantCulture),
-                        z = float.Parse(v[2], CultureInfo.InvariantCulture),
-                        r = byte.Parse(v[3]),
-                        g = byte.Parse(v[4]),
-                        b = byte.Parse(v[5]),
-                        a = 255
-                    };
-                    Marshal.StructureToPtr(point, buffer, false);
-                    Marshal.Copy(buffer, data, i * pointSize, pointSize);
-                }
-            }
-            finally
-            {
-                Marshal.FreeHGlobal(buffer);
+                Marshal.Copy((IntPtr)p, data, 0, data.Length);
             }
 
-            var pointCloud = new RSPointCloud { Data = ByteString.CopyFrom(data), Size = (uint)lines.Length };
+            var pointCloud = new RSPointCloud { Data = ByteString.CopyFrom(data), Size = (uint)points.Length };
             return Envelope("/hmi/render", new RSRender { PointCloud = pointCloud });
         }
 

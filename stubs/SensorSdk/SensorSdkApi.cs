@@ -145,21 +145,9 @@ namespace Assets.Plugins.SensorSdk.Scripts
             if (string.IsNullOrEmpty(path) || !File.Exists(path)) return null;
             DateTime time = File.GetLastWriteTimeUtc(path);
             if (path == _pointsPath && time == _pointsTime) return _points;
-            var points = new List<SdkPoint>();
-            foreach (string line in File.ReadAllLines(path))
-            {
-                string[] v = line.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
-                if (v.Length < 6 || v[0].StartsWith("#")) continue;
-                points.Add(new SdkPoint
-                {
-                    x = float.Parse(v[0], CultureInfo.InvariantCulture), y = float.Parse(v[1], CultureInfo.InvariantCulture),
-                    z = float.Parse(v[2], CultureInfo.InvariantCulture),
-                    r = byte.Parse(v[3]), g = byte.Parse(v[4]), b = byte.Parse(v[5]), a = 255
-                });
-            }
             _pointsPath = path;
             _pointsTime = time;
-            return _points = points.ToArray();
+            return _points = PointsFile.Read(path);
         }
 
         /// <summary>Hands one frame to the program; runs under EmitLock.</summary>

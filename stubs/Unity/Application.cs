@@ -107,9 +107,8 @@ namespace UnityEngine
 
     public static class QualitySettings
     {
-        static int _level;
         public static int vSyncCount { get; set; }
-        public static void SetQualityLevel(int index, bool applyExpensiveChanges = true) => _level = index;
+        public static void SetQualityLevel(int index, bool applyExpensiveChanges = true) { }
     }
 
     public static class PlayerPrefs

@@ -6,7 +6,7 @@ using System.Linq;
 namespace UnityEngine
 {
     [Flags]
-    public enum HideFlags { None = 0, HideInHierarchy = 1 }
+    public enum HideFlags { HideInHierarchy = 1 }
 
     public enum Space { World = 0, Self = 1 }
 
@@ -25,8 +25,7 @@ namespace UnityEngine
 
         public static void Destroy(Object obj, float t = 0f) => Host.Destroy(obj, t);
         public static void DontDestroyOnLoad(Object target) => Host.KeepOnLoad(target);
-        public static T Instantiate<T>(T original) where T : Object => Host.Clone(original, null);
-        public static T Instantiate<T>(T original, Transform parent) where T : Object => Host.Clone(original, parent);
+        public static T Instantiate<T>(T original) where T : Object => Host.Clone(original);
     }
 
     public sealed class GameObject : Object
@@ -116,7 +115,6 @@ namespace UnityEngine
         public Transform transform => _go.transform;
         public override string name { get => _go.name; set => _go.name = value; }
         public T GetComponent<T>() => _go.GetComponent<T>();
-        public T GetComponentInChildren<T>(bool includeInactive = false) => _go.GetComponentInChildren<T>(includeInactive);
     }
 
     public class Behaviour : Component

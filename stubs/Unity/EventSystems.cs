@@ -25,7 +25,7 @@ namespace UnityEngine.EventSystems
 
     public class PointerEventData : BaseEventData
     {
-        public enum InputButton { Left, Right, Middle }
+        public enum InputButton { Left }
 
         public PointerEventData(EventSystem eventSystem) : base(eventSystem) { }
         public InputButton button { get; set; }
@@ -55,10 +55,9 @@ namespace UnityEngine.EventSystems
         }
     }
 
-    public enum EventTriggerType { PointerEnter = 0, PointerExit = 1, PointerDown = 2, PointerUp = 3, PointerClick = 4 }
+    public enum EventTriggerType { PointerClick = 4 }
 
-    public class EventTrigger : MonoBehaviour, IPointerEnterHandler, IPointerExitHandler, IPointerDownHandler,
-        IPointerUpHandler, IPointerClickHandler
+    public class EventTrigger : MonoBehaviour, IPointerClickHandler
     {
         public class TriggerEvent : UnityEvent<BaseEventData> { }
 
@@ -70,17 +69,11 @@ namespace UnityEngine.EventSystems
 
         public List<Entry> triggers { get; set; } = new List<Entry>();
 
-        void Fire(EventTriggerType id, BaseEventData data)
+        public virtual void OnPointerClick(PointerEventData eventData)
         {
             foreach (var e in triggers.ToArray())
-                if (e.eventID == id) e.callback.Invoke(data);
+                if (e.eventID == EventTriggerType.PointerClick) e.callback.Invoke(eventData);
         }
-
-        public virtual void OnPointerEnter(PointerEventData eventData) => Fire(EventTriggerType.PointerEnter, eventData);
-        public virtual void OnPointerExit(PointerEventData eventData) => Fire(EventTriggerType.PointerExit, eventData);
-        public virtual void OnPointerDown(PointerEventData eventData) => Fire(EventTriggerType.PointerDown, eventData);
-        public virtual void OnPointerUp(PointerEventData eventData) => Fire(EventTriggerType.PointerUp, eventData);
-        public virtual void OnPointerClick(PointerEventData eventData) => Fire(EventTriggerType.PointerClick, eventData);
     }
 
     public static class ExecuteEvents

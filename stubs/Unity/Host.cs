@@ -41,13 +41,11 @@ namespace UnityEngine
 
         public static void Boot(string firstScene)
         {
-            foreach (var go in _roots.ToArray()) DestroyNow(go);
-            _coroutines.Clear();
+            Quit();
             _doomed.Clear();
             _loads.Clear();
             _picks.Clear();
             _pointer = null;
-            QuitRequested = false;
             SynchronizationContext.SetSynchronizationContext(_context);
             Load(firstScene, LoadSceneMode.Single);
         }
@@ -184,9 +182,8 @@ namespace UnityEngine
 
         static void Load(string name, LoadSceneMode mode)
         {
-            if (mode == LoadSceneMode.Single)
-                foreach (var go in _roots.ToArray())
-                    if (!go._keep) DestroyNow(go);
+            foreach (var go in _roots.ToArray())
+                if (!go._keep) DestroyNow(go);
             _building = true;
             try
             {
@@ -253,18 +250,13 @@ namespace UnityEngine
             _behaviours.RemoveAll(b => b._dead);
         }
 
-        internal static T Clone<T>(T original, Transform parent) where T : Object
+        internal static T Clone<T>(T original) where T : Object
         {
             var src = original as GameObject ?? ((Component)(Object)original)._go;
             var map = new Dictionary<Object, Object>();
             var go = Copy(src, map);
             go.name = src.name + "(Clone)";
-            if (parent is null) _roots.Add(go);
-            else
-            {
-                go.transform._parent = parent;
-                parent._children.Add(go.transform);
-            }
+            _roots.Add(go);
             foreach (var c in map.Values.OfType<Component>()) Remap(c, map);
             Sync(go);
             return (T)map[original];
@@ -391,9 +383,10 @@ namespace UnityEngine
 
         static string Pointed(string path, Action<GameObject> act)
         {
-            var go = Lookup(Unquote(path), true);
-            if (go is null) return $"not found: {Unquote(path)}\n";
-            var result = go.activeInHierarchy ? "" : $"inactive: {Unquote(path)}\n";
+            path = Unquote(path);
+            var go = Lookup(path, true);
+            if (go is null) return $"not found: {path}\n";
+            var result = go.activeInHierarchy ? "" : $"inactive: {path}\n";
             act(go);
             return result;
         }

@@ -6,7 +6,7 @@ namespace UnityEngine
 {
     public enum KeyCode { None = 0, I = 105, J = 106, K = 107, L = 108, O = 111, U = 117, LeftShift = 304 }
 
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+    public enum TouchPhase { Began, Moved, Ended }
 
     public struct Touch
     {

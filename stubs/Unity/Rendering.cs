@@ -50,7 +50,7 @@ namespace UnityEngine
         }
     }
 
-    public enum FilterMode { Point, Bilinear, Trilinear }
+    public enum FilterMode { Bilinear = 1 }
 
     public enum TextureWrapMode { Repeat, Clamp }
 
@@ -146,9 +146,6 @@ namespace UnityEngine
     public sealed class Mesh : Object
     {
         readonly List<Vector3> _vertices = new List<Vector3>();
-        readonly List<Color32> _colors = new List<Color32>();
-        int[] _indices = new int[0];
-        MeshTopology _topology;
         public Rendering.IndexFormat indexFormat { get; set; }
         public int subMeshCount { get; set; } = 1;
         public int vertexCount => _vertices.Count;
@@ -162,31 +159,16 @@ namespace UnityEngine
         public void SetColors(List<Color32> inColors)
         {
             if (inColors.Count != _vertices.Count)
-            {
                 Debug.LogError("Mesh.colors is out of bounds. The supplied array needs to be the same size as the Mesh.vertices array.");
-                return;
-            }
-            _colors.Clear();
-            _colors.AddRange(inColors);
         }
 
         public void SetIndices(int[] indices, MeshTopology topology, int submesh)
         {
             if (indices.Any(i => i < 0 || i >= _vertices.Count))
-            {
                 Debug.LogError("Failed setting triangles. Some indices are referencing out of bounds vertices.");
-                return;
-            }
-            _indices = (int[])indices.Clone();
-            _topology = topology;
         }
 
-        public void Clear()
-        {
-            _vertices.Clear();
-            _colors.Clear();
-            _indices = new int[0];
-        }
+        public void Clear() => _vertices.Clear();
     }
 
     public sealed class MeshFilter : Component
@@ -234,8 +216,7 @@ namespace UnityEngine
 
     public sealed class Animator : Behaviour
     {
-        string _state;
-        public void Play(string stateName, int layer, float normalizedTime) => _state = stateName;
+        public void Play(string stateName, int layer, float normalizedTime) { }
     }
 
     public sealed class AudioSource : Behaviour

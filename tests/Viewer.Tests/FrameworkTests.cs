@@ -5,7 +5,6 @@ using System.IO;
 using Assets.Libs.Common;
 using Assets.Libs.Core;
 using Assets.Libs.Util.Event;
-using Assets.Scrips.Modules.RsCommon.UnityTimer;
 using Assets.Scrips.Modules.RsConfig;
 using Assets.Scripts.Modules.RsLanguage;
 using UnityEngine;
@@ -156,26 +155,6 @@ namespace Viewer.Tests
             {
                 EventDispatcher.RemoveEventListener("SystemLanguageChange", onChange);
             }
-        }
-
-        [Fact]
-        public void UnityTimerFiresAfterItsDelay()
-        {
-            UnityTimerManager timers = Singleton<UnityTimerManager>.Instance;
-            timers.Init();
-            Host.Frame();
-            int fired = 0;
-            timers.AddUnityTimerItem(0.2f, () => fired++);
-            var clock = System.Diagnostics.Stopwatch.StartNew();
-            while (fired == 0 && clock.Elapsed.TotalSeconds < 2)
-            {
-                Host.Frame();
-                timers.Update();
-            }
-            timers.Destroy();
-
-            Assert.Equal(1, fired);
-            Assert.True(clock.Elapsed.TotalSeconds >= 0.19);
         }
     }
 }

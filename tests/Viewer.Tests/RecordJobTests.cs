@@ -44,25 +44,10 @@ namespace Viewer.Tests
 
         private static string Hint() => Text("HintPanel/Center/Parent/Bg/Text_Info");
 
-        private static string NewDirectory()
-        {
-            return Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "viewer-records-" + Guid.NewGuid().ToString("N"))).FullName;
-        }
-
-        private static void RunUntil(Func<bool> condition)
-        {
-            for (var i = 0; i < 50 && !condition(); i++)
-            {
-                Host.Run(0.1f);
-            }
-
-            Assert.True(condition());
-        }
-
         private static string RecordPoseAndPoints(float seconds)
         {
             var save = Repository.SaveRecordData;
-            save.SaveDirectory = NewDirectory();
+            save.SaveDirectory = Ui.NewDirectory();
             save.FileFormat = "bag";
             save.StartWriter(new[] { "/pose", "/points" }.Select(t => new TopicSettingData { topic = t, compressedType = "none" }).ToList());
             Host.Run(seconds);
@@ -82,7 +67,7 @@ namespace Viewer.Tests
         [Fact]
         public void SaveWithNoTopicHintsAndOtherwiseRecordsTheCheckedTopicsUntilStop()
         {
-            string dir = NewDirectory();
+            string dir = Ui.NewDirectory();
             Do("click", "SuperSensorMainPanel/TopLeft/ButtonSaveStart");
             for (var i = 1; i <= 5; i++)
             {
@@ -153,7 +138,7 @@ namespace Viewer.Tests
             {
                 Do("set", LoadMain + "TopicMainSelect/Dropdown", "/points");
                 Do("click", LoadMain + "StartLoad");
-                RunUntil(() => ProgramFixture.Panel("PlayerPanel").activeSelf);
+                Ui.RunUntil(() => ProgramFixture.Panel("PlayerPanel").activeSelf);
                 Assert.EndsWith(" 100%", loadingTexts.Last());
 
                 Do("click", Player + "Pause");
@@ -173,7 +158,7 @@ namespace Viewer.Tests
                 Do("click", "DeviceMangerPanel/TopLeft/DeviceManger/BtnCloseDeviceManger");
 
                 Do("click", Player + "ReStart");
-                RunUntil(() => load.ReaderSwitch && ProgramFixture.Panel("PlayerPanel").activeSelf);
+                Ui.RunUntil(() => load.ReaderSwitch && ProgramFixture.Panel("PlayerPanel").activeSelf);
             }
             finally
             {
@@ -189,7 +174,7 @@ namespace Viewer.Tests
         [Fact]
         public void PictureSaveWritesTheKindsChosenInSettingsAndRgbWindowSwitchesView()
         {
-            string dir = NewDirectory();
+            string dir = Ui.NewDirectory();
             Do("click", "SuperSensorMainPanel/TopLeft/ButtonSensorSetting");
             Do("set", FrameImageSave + "ToggleImage", "on");
             Do("set", FrameImageSave + "TogglePc", "off");

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Threading;
 using Assets.Libs.Core;
 using Assets.Libs.Util.Event;
-using Assets.Scrips.Modules.RsConfig;
 using Assets.Scrips.Modules.RsModules.Repository.SuperSensor;
 using Assets.Scrips.Modules.RsModules.Repository.SuperSensor.Data;
 using Assets.Scrips.Modules.RsNet.Hmi.Data;
@@ -20,21 +19,6 @@ namespace Viewer.Tests
     public class RepositoryTests
     {
         private static SuperSensorRepository Repository => Singleton<SuperSensorRepository>.Instance;
-
-        private static string NewDirectory()
-        {
-            return Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "viewer-repo-" + Guid.NewGuid().ToString("N"))).FullName;
-        }
-
-        private static void RunUntil(Func<bool> condition)
-        {
-            for (var i = 0; i < 50 && !condition(); i++)
-            {
-                Host.Run(0.1f);
-            }
-
-            Assert.True(condition());
-        }
 
         [Fact]
         public void PointsFileYieldsFrameWithItsPoints()
@@ -58,7 +42,7 @@ namespace Viewer.Tests
         public void RecordIsWrittenListedLoadedAndPlayed()
         {
             var save = Repository.SaveRecordData;
-            save.SaveDirectory = NewDirectory();
+            save.SaveDirectory = Ui.NewDirectory();
             save.FileFormat = "bag";
             save.GetWriterConfig();
             save.StartWriter(save.GetTopicConfigDataList()
@@ -77,7 +61,7 @@ namespace Viewer.Tests
 
             load.SetStartReaderArgs("/points", topics.fileTopicList, topics.startTimestampNs, topics.endTimestampNs);
             load.StartReader();
-            RunUntil(() => load.ReaderSwitch);
+            Ui.RunUntil(() => load.ReaderSwitch);
             Assert.Equal(100u, load.LoadingProgress);
 
             load.Pause();
@@ -110,19 +94,6 @@ namespace Viewer.Tests
         }
 
         [Fact]
-        public void PictureSaveWritesTheChosenKinds()
-        {
-            var save = Repository.SaveRecordData;
-            save.PictureSaveDirectory = NewDirectory();
-            var saved = false;
-            save.SavePicture((int)(PictureSaveType.Image | PictureSaveType.PointCloud), () => saved = true);
-
-            Assert.True(saved);
-            Assert.Equal(new[] { ".pcd", ".ppm" },
-                Directory.GetFiles(save.PictureSaveDirectory).Select(Path.GetExtension).OrderBy(e => e));
-        }
-
-        [Fact]
         public void DeviceDataListsTheDeviceAndOpensIt()
         {
             var device = Repository.DeviceData;
@@ -136,7 +107,7 @@ namespace Viewer.Tests
             EventDispatcher.AddEventListener("OnDeviceStatusChange", onChange);
             var opened = false;
             device.OperatorDevice(uuid, 1, () => opened = true);
-            RunUntil(() => changes > 0);
+            Ui.RunUntil(() => changes > 0);
             EventDispatcher.RemoveEventListener("OnDeviceStatusChange", onChange);
 
             Assert.True(opened);

@@ -1,28 +1,11 @@
-using System.Collections.Generic;
+using Assets.Libs.Core;
 
 namespace Assets.Scrips.Modules.RsNet.Hmi.Data
 {
     /// <summary>
-    /// Thread-safe pool of reassembly buffers; FrameData.Init resets a reused one.
+    /// Reassembly buffers; FrameData.Init resets a reused one.
     /// </summary>
-    public class HmiFrameDataPool
+    public class HmiFrameDataPool : Pool<FrameData>
     {
-        private readonly Stack<FrameData> _pool = new Stack<FrameData>();
-
-        public FrameData Get()
-        {
-            lock (_pool)
-            {
-                return _pool.Count > 0 ? _pool.Pop() : new FrameData();
-            }
-        }
-
-        public void Recycle(FrameData frameData)
-        {
-            lock (_pool)
-            {
-                _pool.Push(frameData);
-            }
-        }
     }
 }

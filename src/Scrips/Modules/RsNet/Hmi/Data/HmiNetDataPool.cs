@@ -1,32 +1,19 @@
-using System.Collections.Generic;
+using Assets.Libs.Core;
 using Cytetra.HmiMsgs;
 
 namespace Assets.Scrips.Modules.RsNet.Hmi.Data
 {
     /// <summary>
-    /// Thread-safe pool of envelopes; a recycled envelope is cleared before it is handed out again.
+    /// Envelopes; a recycled envelope is cleared before it is handed out again.
     /// </summary>
-    public class HmiNetDataPool
+    public class HmiNetDataPool : Pool<SelfDescribingMessage>
     {
-        private readonly Stack<SelfDescribingMessage> _pool = new Stack<SelfDescribingMessage>();
-
-        public SelfDescribingMessage Get()
-        {
-            lock (_pool)
-            {
-                return _pool.Count > 0 ? _pool.Pop() : new SelfDescribingMessage();
-            }
-        }
-
-        public void Recycle(SelfDescribingMessage message)
+        public override void Recycle(SelfDescribingMessage message)
         {
             message.ClearMessageTopic();
             message.ClearMessageType();
             message.ClearMessageData();
-            lock (_pool)
-            {
-                _pool.Push(message);
-            }
+            base.Recycle(message);
         }
     }
 }
