@@ -1,6 +1,7 @@
 // Stand-in for the engine's player: registers the scenes, runs the frame loop and takes commands on stdin.
 using System;
 using System.Collections.Concurrent;
+using System.IO;
 using System.Text;
 using System.Threading;
 using Assets.Scrips.Modules.RsComponents;
@@ -38,6 +39,9 @@ namespace Player
         public static void Main()
         {
             Console.OutputEncoding = new UTF8Encoding(false);
+            // Standard output is the screen; whatever else writes to the console is log.
+            TextWriter screen = Console.Out;
+            Console.SetOut(Console.Error);
             RegisterScenes();
             Host.Boot("Main");
             var lines = new BlockingCollection<string>();
@@ -49,7 +53,7 @@ namespace Player
             }) { IsBackground = true }.Start();
             while (!Host.QuitRequested)
             {
-                if (lines.TryTake(out var line)) Console.Out.Write(Host.Execute(line));
+                if (lines.TryTake(out var line)) screen.Write(Host.Execute(line));
                 else if (lines.IsCompleted) break;
                 else Host.Run(0);
             }
