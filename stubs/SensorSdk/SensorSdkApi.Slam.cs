@@ -16,13 +16,14 @@ namespace Assets.Plugins.SensorSdk.Scripts
         private static volatile int _exportProgress = -1;
         private static volatile bool _exportFinished, _exportCancel;
 
+        /// <summary>A reset clears the map and, as StopSlamDataWriter does, ends the SLAM data writer.</summary>
         public static int ResetSlam()
         {
             lock (EmitLock)
             {
                 _slamFrames = 0;
             }
-            return 0;
+            return StopSlamDataWriter();
         }
 
         /// <summary>Each SLAM cloud delivered from now on becomes one segment file in the directory.</summary>

@@ -7,6 +7,7 @@ using Assets.Libs.Util.Event;
 using Assets.Scrips.Modules.RsConfig;
 using Assets.Scrips.Modules.RsModules.Repository.SuperSensor;
 using Assets.Scrips.Modules.RsModules.Repository.SuperSensor.Data;
+using Assets.Scrips.RsUtils;
 using Assets.Scripts.Modules.RsLanguage;
 using TMPro;
 using UnityEngine;
@@ -180,10 +181,15 @@ namespace Viewer.Tests
             {
                 Ui.Do("click " + Ui.Toolbar + "ButtonSlamEnable");
                 Ui.RunUntil(() => Segments().Length >= 10);
+                string first = Assert.Single(Directory.GetDirectories(slamFolder));
+                Ui.RunUntil(() => Path.GetFileName(first) != "slam_data_" + TimeUtil.GetCurrentTimeFormat());
                 uint mapped = Repository.Rendering.GetSlamStatus().frameCount;
                 Ui.Do("click " + Ui.Toolbar + "ButtonResetSlam");
                 Host.Run(0.3f);
                 Assert.InRange(Repository.Rendering.GetSlamStatus().frameCount, 0u, mapped - 5);
+                Assert.True(Singleton<ConfigGlobal>.Instance.EnableSlamDataWriter);
+                string second = Assert.Single(Directory.GetDirectories(slamFolder).Except(new[] { first }));
+                Ui.RunUntil(() => Directory.GetFiles(second, "*.slam").Length > 0);
 
                 Ui.Do("click " + Ui.Toolbar + "ButtonFrameEnable");
                 Assert.True(ProgramFixture.Panel("PcdExportPanel").activeSelf);
