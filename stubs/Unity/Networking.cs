@@ -3,7 +3,7 @@ using System.IO;
 
 namespace UnityEngine.Networking
 {
-    public class UnityWebRequest
+    public class UnityWebRequest : System.IDisposable
     {
         readonly string _url;
         UnityWebRequest(string url) { _url = url; }
@@ -17,6 +17,8 @@ namespace UnityEngine.Networking
             downloadHandler.isDone = true;
             return new AsyncOperation { isDone = true, progress = 1 };
         }
+
+        public void Dispose() { }
     }
 
     public class DownloadHandler

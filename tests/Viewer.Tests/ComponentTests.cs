@@ -87,12 +87,13 @@ namespace Viewer.Tests
         }
 
         [Fact]
-        public void LinuxTimeStampsOfNowAreUnixTimeAndNanosecondsKeepTheirLastDigits()
+        public void LinuxTimeStampsOfNowAreUnixTimeAndAnOutOfRangeTimeStringGivesMinValue()
         {
             long unix = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
             Assert.InRange((long)(TimeUtil.GetLinuxTimeStampUlongFromDateTimeNow() / 1000000000UL), unix, unix + 1);
             Assert.InRange((long)TimeUtil.GetLinuxTimeStampUlongFromDateTimeNowTotalSeconds(), unix, unix + 1);
             Assert.Equal(1700000000000000005UL, TimeUtil.GetNsTimeFromUint(1700000000, 5));
+            Assert.Equal(DateTime.MinValue, TimeUtil.GetTimeFromString("2020-13-01-00-00-00"));
         }
     }
 }

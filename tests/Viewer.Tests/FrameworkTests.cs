@@ -1,9 +1,13 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using Assets.Libs.Common;
 using Assets.Libs.Core;
+using Assets.Libs.Core.Base.Managers;
+using Assets.Libs.Core.Base.Presenters;
+using Assets.Libs.Core.Interface;
 using Assets.Libs.Util.Event;
 using Assets.Scrips.Modules.RsConfig;
 using Assets.Scripts.Modules.RsLanguage;
@@ -77,6 +81,34 @@ namespace Viewer.Tests
             EventDispatcher.RemoveEventListener("Hint", counts);
         }
 
+        private class FramePresenter : BasePresenter, IUpdate
+        {
+            public int updates;
+            public void Update() => updates++;
+            protected override void InitComponent() { }
+            protected override void OnInitialized() { }
+            protected override void AddEvent() { }
+            protected override void RemoveEvent() { }
+            protected override void PreDispose() { }
+        }
+
+        private class FrameManager : BasePresenterManager
+        {
+            protected override void Init() => AddPresenter<FramePresenter>("Frame", null, null);
+        }
+
+        [Fact]
+        public void RemovedPresenterIsNoLongerFrameUpdated()
+        {
+            var manager = new FrameManager();
+            manager.Create();
+            var presenter = (FramePresenter)manager.GetPresenter("Frame");
+            manager.Update();
+            manager.RemovePresenter("Frame");
+            manager.Update();
+            Assert.Equal(1, presenter.updates);
+        }
+
         [Fact]
         public void CoroutineChainWaitsForItsNestedCoroutine()
         {
@@ -104,7 +136,18 @@ namespace Viewer.Tests
         public void ConfigGlobalReadsShippedFilesAndKeepsAppId()
         {
             ConfigGlobal config = Singleton<ConfigGlobal>.Instance;
-            RunToEnd(config.Init());
+            // A comma-decimal locale still reads the colour map's dot decimals.
+            CultureInfo culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                RunToEnd(config.Init());
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
+
             Assert.Equal(SdkRunMode.Slam, config.appConfig.runMode);
             Assert.Equal(10u, config.appConfig.slamFrameCount);
             Assert.Equal(0.5f, ColorTable.intensityColors[255].r, 3);

@@ -153,10 +153,10 @@ namespace Viewer.Tests
 
             Host.Execute("touch 3 30 0");
             Host.Execute("touch 1 30 0");
-            // Start switches rotation and scale off: keys and the wheel leave the object alone.
+            // Start switches rotation and scale off: one finger, keys and the wheel leave the object alone.
             Host.Execute("key U 0.2");
             Host.Execute("scroll 0.1");
-            Assert.Equal("InputControl [at (20, 0, 0)] [turned (0, -10, 0)]\n", Show("InputControl"));
+            Assert.Equal("InputControl [at (20, 0, 0)]\n", Show("InputControl"));
 
             controlled.localPosition = Vector3.zero;
             controlled.localRotation = Quaternion.identity;

@@ -58,6 +58,7 @@ namespace Assets.Scrips.RsUtils
                     newTexture.SetPixel(x, y, finalColor);
                 }
             }
+            newTexture.Apply();
             return newTexture;
         }
     }

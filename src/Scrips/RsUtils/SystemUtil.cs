@@ -62,8 +62,9 @@ namespace Assets.Scrips.RsUtils
                 {
                     string newPath = currentPath + ";" + pathToAdd;
                     // The new value is wrapped in double quotes for setx, so any quote character
-                    // aborts the call.
-                    if (newPath.IndexOf('"') >= 0)
+                    // aborts the call. setx keeps at most 1024 characters, so a longer PATH is
+                    // refused rather than cut short.
+                    if (newPath.IndexOf('"') >= 0 || newPath.Length > 1024)
                     {
                         Debug.LogError($"添加路径到 PATH 失败: {pathToAdd}");
                         return;

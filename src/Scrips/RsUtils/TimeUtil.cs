@@ -123,10 +123,15 @@ namespace Assets.Scrips.RsUtils
             //只有6个正确的整数 才合并时间
             if (itemList.Count == 6)
             {
-                // Out-of-range values that still parse, such as month 13, make the DateTime
-                // constructor throw ArgumentOutOfRangeException.
-                timeOut = new DateTime(itemList[0], itemList[1], itemList[2],
-                    itemList[3], itemList[4], itemList[5]);
+                // Out-of-range values that still parse, such as month 13, also return MinValue.
+                try
+                {
+                    timeOut = new DateTime(itemList[0], itemList[1], itemList[2],
+                        itemList[3], itemList[4], itemList[5]);
+                }
+                catch (ArgumentOutOfRangeException)
+                {
+                }
             }
 
             return timeOut;

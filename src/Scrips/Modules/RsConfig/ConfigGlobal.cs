@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Globalization;
 using System.IO;
 using Assets.Libs.Common;
 using Assets.Libs.Core;
@@ -209,6 +210,7 @@ namespace Assets.Scrips.Modules.RsConfig
             UnityWebRequest request = UnityWebRequest.Get(filePath);
             yield return request.SendWebRequest();
             GetAppConfig(request);
+            request.Dispose();
             Debug.Log(string.Format("GetAppConfig : runMode={0}", appConfig.runMode));
         }
         
@@ -271,6 +273,7 @@ namespace Assets.Scrips.Modules.RsConfig
             UnityWebRequest request = UnityWebRequest.Get(filePath);
             yield return request.SendWebRequest();
             GetPointCloudColorConfig(request);
+            request.Dispose();
         }
         
         /// <summary>
@@ -356,9 +359,10 @@ namespace Assets.Scrips.Modules.RsConfig
                     }
 
                     float fr, fg, fb;
-                    // float.TryParse uses the current culture, so the decimal separator depends on
-                    // the locale.
-                    if (float.TryParse(r, out fr) && float.TryParse(g, out fg) && float.TryParse(b, out fb))
+                    // The file always uses a dot as the decimal separator, whatever the locale.
+                    if (float.TryParse(r, NumberStyles.Float, CultureInfo.InvariantCulture, out fr) &&
+                        float.TryParse(g, NumberStyles.Float, CultureInfo.InvariantCulture, out fg) &&
+                        float.TryParse(b, NumberStyles.Float, CultureInfo.InvariantCulture, out fb))
                     {
                         ColorTable.intensityColors[i] = new Color(fr, fg, fb, 1);
                     }

@@ -78,12 +78,12 @@ namespace Assets.Scripts.Module.InputControl
 					UpdateScallingWithTouch();
 				}
 
-				if (fingerCount == 1)
+				if (enableRotation && fingerCount == 1)
 				{
 					UpdateRotateWithTouch();
 				}
 
-				if (fingerCount == 3)
+				if (enableMove && fingerCount == 3)
 				{
 					UpdateMoveWithTouch();
 				}

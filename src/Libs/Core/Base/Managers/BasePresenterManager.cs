@@ -77,8 +77,8 @@ namespace Assets.Libs.Core.Base.Managers
         }
 
         /// <summary>
-        /// An unknown name is logged and ignored. Otherwise the presenter is disposed before its
-        /// entry is removed.
+        /// An unknown name is logged and ignored. Otherwise the presenter leaves the update list and
+        /// is disposed before its entry is removed.
         /// </summary>
         public void RemovePresenter(string presenterName)
         {
@@ -88,6 +88,7 @@ namespace Assets.Libs.Core.Base.Managers
                 return;
             }
 
+            updateList.Remove(_presenterDic[presenterName] as IUpdate);
             _presenterDic[presenterName].Dispose();
             _presenterDic.Remove(presenterName);
         }
