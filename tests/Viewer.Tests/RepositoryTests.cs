@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading;
@@ -85,12 +86,21 @@ namespace Viewer.Tests
         public void RecordOfUnknownExtensionIsRefusedAndDb3IsReadFromItsFolder()
         {
             var load = (LoadRecordSdkData)Repository.LoadRecordData;
+            int failures = 0;
             load.LoadFilePath = "/data/record.txt";
             Assert.False(load.GetApiValidFilePath(out _, out _));
+            load.GetFileTopicDataAction(() => { }, () => failures++);
 
             load.LoadFilePath = "/data/record_1/record_1.db3";
             Assert.True(load.GetApiValidFilePath(out string apiPath, out _));
             Assert.Equal("/data/record_1", apiPath);
+            // The folder is missing, so the topic query and the reader start both fail.
+            load.GetFileTopicDataAction(() => { }, () => failures++);
+            Assert.Equal(2, failures);
+            load.SetStartReaderArgs("/points", new List<string> { "/points" }, 0, long.MaxValue);
+            load.StartReader();
+            Host.Run(1f);
+            Assert.False(load.LoadingSwitch);
         }
 
         [Fact]

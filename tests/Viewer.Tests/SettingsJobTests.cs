@@ -227,7 +227,8 @@ namespace Viewer.Tests
             string version = File.ReadAllText(device + "version.json");
             var slider = Ui.Get<Slider>("UIBase/Canvas/OtaInstallPanel/Center/MainPanel/Progress/Slider");
             float? progressAtEnd = null;
-            Action onFinished = () => progressAtEnd = slider.value;
+            int finishes = 0;
+            Action onFinished = () => (progressAtEnd, finishes) = (slider.value, finishes + 1);
             EventDispatcher.AddEventListener("OtaInstallFinished", onFinished);
             var guard = new RestartGuard();
             try
@@ -240,7 +241,11 @@ namespace Viewer.Tests
 
                 Ui.Do($"click {Ui.Ota}Install");
                 Assert.True(ProgramFixture.Panel("OtaInstallPanel").activeSelf);
+                // Closed and opened again while installing, the panel goes on with the one install.
+                Ui.Do("click UIBase/Canvas/OtaInstallPanel/Center/MainPanel/Close", $"click {Ui.Ota}Install");
                 Ui.RunUntil(() => progressAtEnd != null && guard.Restarted);
+                Host.Run(2f);
+                Assert.Equal(1, finishes);
                 Assert.Equal(1f, progressAtEnd);
                 Assert.True(Repository.DeviceData.otaInputData.otaSuccess);
                 Assert.Equal("9.9.9", DeviceData.currentOpenVersionJson.sys_version.ota);

@@ -105,47 +105,62 @@ namespace Assets.Scrips.Modules.RsModules.Repository.SuperSensor.Data
         /// <param name="onFailed"></param>
         public override void GetFileTopicDataAction(Action onSuccessful, Action onFailed = null)
         {
-            // Neither callback runs on an invalid path or extension, so onFailed is never invoked
-            // here.
+            // An invalid path or extension runs onFailed.
             if (!GetApiValidFilePath(out string apiPath, out string extension))
             {
+                onFailed?.Invoke();
                 return;
             }
 
             if (string.IsNullOrEmpty(apiPath) || string.IsNullOrEmpty(extension))
             {
+                onFailed?.Invoke();
                 return;
             }
             Debug.Log("GetFileTopicList GetApiValidFilePath :" + apiPath);
             switch (extension)
             {
                 case ".bag":
-                    GetFileTopicListRos1(apiPath);
-                    // onSuccessful runs whatever res the native call returns. The topic list is
+                    // onSuccessful runs only when the native call returns 0. The topic list is
                     // filled by the callback, and only if native code calls it before returning.
-                    onSuccessful?.Invoke();
+                    if (GetFileTopicListRos1(apiPath) == 0)
+                    {
+                        onSuccessful?.Invoke();
+                    }
+                    else
+                    {
+                        onFailed?.Invoke();
+                    }
                     break;
                 case ".db3":
-                    GetFileTopicListRos2(apiPath);
-                    onSuccessful?.Invoke();
+                    if (GetFileTopicListRos2(apiPath) == 0)
+                    {
+                        onSuccessful?.Invoke();
+                    }
+                    else
+                    {
+                        onFailed?.Invoke();
+                    }
                     break;
             }
         }
 
-        private void GetFileTopicListRos1(string sourceDataFilePath)
+        private int GetFileTopicListRos1(string sourceDataFilePath)
         {
             FileTopicData.Reset();
             Debug.Log($"call GetFileTopicsRos1 start");
             int res = SensorSdkApi.GetFileTopicsRos1(sourceDataFilePath, _getFileTopicsRosPtr);
             Debug.Log($"call GetFileTopicsRos1 res:{res}");
+            return res;
         }
 
-        private void GetFileTopicListRos2(string sourceDataFilePath)
+        private int GetFileTopicListRos2(string sourceDataFilePath)
         {
             FileTopicData.Reset();
             Debug.Log($"call GetFileTopicsRos2 start");
             int res = SensorSdkApi.GetFileTopicsRos2(sourceDataFilePath, _getFileTopicsRosPtr);
             Debug.Log($"call GetFileTopicsRos2 res:{res}");
+            return res;
         }
 
         #endregion
@@ -166,9 +181,9 @@ namespace Assets.Scrips.Modules.RsModules.Repository.SuperSensor.Data
                     return;
                 }
                 Debug.Log("StartReader GetApiValidFilePath :" + apiPath);
-                // The native start runs off the caller's thread. StartLoading below does not wait
-                // for it, so loading is flagged while the start may still be in progress.
-                Task.Run(() =>
+                // The native start runs off the caller's thread. StartLoading flags loading only
+                // once it has returned 0.
+                var started = Task.Run(() =>
                 {
                     try
                     {
@@ -202,6 +217,7 @@ namespace Assets.Scrips.Modules.RsModules.Repository.SuperSensor.Data
                         Debug.Log($"call StartReader start");
                         int res = SensorSdkApi.StartReader(apiPath, mainSyncTopic, (uint)PreLoadMainSyncCnt, topicArr,
                             (uint)topicCount, startTimestampNs, endTimestampNs);
+                        Marshal.FreeCoTaskMem(topicArr);
                         Debug.Log($"call StartReader res:{res}");
                         // The start time is recorded only when the native call returns 0, which is
                         // treated as success.
@@ -209,13 +225,15 @@ namespace Assets.Scrips.Modules.RsModules.Repository.SuperSensor.Data
                         {
                             RecordStartTime = DateTime.Now;
                         }
+                        return res == 0;
                     }
                     catch (Exception e)
                     {
                         Debug.Log("StartReader Exception:" + e.Message);
+                        return false;
                     }
                 });
-                StartLoading();
+                StartLoading(started);
             }
             if (ReaderSwitch)
             {
@@ -229,12 +247,15 @@ namespace Assets.Scrips.Modules.RsModules.Repository.SuperSensor.Data
             }
         }
 
-        private async void StartLoading()
+        private async void StartLoading(Task<bool> started)
         {
             // Waits half a second before flagging loading, so progress polling begins only after
-            // the native start has had time to run.
+            // the native start has had time to run; a failed start flags nothing.
             await Task.Delay(500);
-            LoadingSwitch = true;
+            if (await started)
+            {
+                LoadingSwitch = true;
+            }
         }
 
         public override void GetProgress(Action<uint> onCompleteIn)

@@ -88,17 +88,25 @@ namespace Assets.Scrips.Modules.RsModules.Repository.SuperSensor.Data
             {
                 Debug.Log("call GetTopicConfig start");
                 // The native calls fill TopicConfigList and FileFormatList through the callbacks;
-                // onSuccessful runs even when res is non-zero, and onFailed is never invoked.
+                // onSuccessful runs only when both return 0, and onFailed otherwise.
                 var res = SensorSdkApi.GetTopicConfig(_getTopicConfigPtr);
                 Debug.Log($"call GetTopicConfig res:{res}");
                 Debug.Log("call GetFileFormat start");
-                res = SensorSdkApi.GetFileFormat(_getFileFormatPtr);
-                Debug.Log($"call GetFileFormat res:{res}");
-                onSuccessful?.Invoke();
+                var formatRes = SensorSdkApi.GetFileFormat(_getFileFormatPtr);
+                Debug.Log($"call GetFileFormat res:{formatRes}");
+                if (res == 0 && formatRes == 0)
+                {
+                    onSuccessful?.Invoke();
+                }
+                else
+                {
+                    onFailed?.Invoke();
+                }
             }
             catch (Exception e)
             {
                 Debug.Log("GetTopicConfigDataList Exception " + e.Message + "  StackTrace " + e.StackTrace);
+                onFailed?.Invoke();
             }
         }
 
@@ -146,6 +154,7 @@ namespace Assets.Scrips.Modules.RsModules.Repository.SuperSensor.Data
 
                 Debug.Log("call StartWriter start");
                 var res = SensorSdkApi.StartWriter(SaveDirectory, FileFormat, buffer, (uint)size);
+                Marshal.FreeCoTaskMem(buffer);
                 Debug.Log($"call StartWriter res:{res}");
                 // Only a zero result marks recording as active and stamps the start time.
                 if (res == 0)

@@ -17,6 +17,7 @@ namespace Assets.Scrips.Modules.RsModules.LevelModules.Dispatch.UIPresenters.Com
         private TMP_Text _text;
 
         private Camera _uiCamera;
+        private IEnumerator _calculationLocation;
 
         protected override void InitComponent()
         {
@@ -65,10 +66,16 @@ namespace Assets.Scrips.Modules.RsModules.LevelModules.Dispatch.UIPresenters.Com
 
                 // Placement is deferred to a coroutine so the new text has been laid out before
                 // its preferred width is read.
-                CoroutineManager.StartMonoCoroutine(CalculationLocation(mousePosition));
+                _calculationLocation = CalculationLocation(mousePosition);
+                CoroutineManager.StartMonoCoroutine(_calculationLocation);
             }
             else
             {
+                // A placement still pending would show the tooltip again after this hide.
+                if (_calculationLocation != null)
+                {
+                    CoroutineManager.StopMonoCoroutine(_calculationLocation);
+                }
                 Disable();
             }
         }

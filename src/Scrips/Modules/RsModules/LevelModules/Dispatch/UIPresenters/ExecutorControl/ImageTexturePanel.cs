@@ -200,6 +200,10 @@ namespace Assets.Scrips.Modules.RsModules.LevelModules.Dispatch.UIPresenters.Exe
                 {
                     _texWidthRgb = (int)tempTexWidthRgb;
                     _texHeightRgb = (int)tempTexHeightRgb;
+                    if (_texture2DRgb != null)
+                    {
+                        UnityEngine.Object.Destroy(_texture2DRgb);
+                    }
                     _texture2DRgb = new Texture2D(_texWidthRgb, _texHeightRgb, TextureFormat.RGB24, false)
                     {
                         wrapMode = TextureWrapMode.Clamp,
@@ -260,9 +264,8 @@ namespace Assets.Scrips.Modules.RsModules.LevelModules.Dispatch.UIPresenters.Exe
                     _jpegDataImage.filterMode = FilterMode.Bilinear;
                 }
 
-                _jpegDataImage.LoadImage(data);
-
-                SetJpegImage(_jpegDataImage);
+                // Bytes that do not decode show the default image.
+                SetJpegImage(_jpegDataImage.LoadImage(data) ? _jpegDataImage : _defaultImage);
             }
             catch (Exception e)
             {

@@ -93,6 +93,13 @@ namespace Assets.Scrips.Modules.RsModules.LevelModules.Dispatch.UIPresenters.Set
             // The null-conditional chain leaves the version blank instead of throwing when the
             // input data has no version.
             _version.text = LanguageModel.GetCurLanguageValue(65) + "  " + otaInputData.version?.sys_version?.ota?.ToText();
+
+            // Reopened while an install still runs, the panel shows that install instead of
+            // starting a second one.
+            if (_isUpdateValue)
+            {
+                return;
+            }
             
             _slider.value = 0;
             
@@ -119,6 +126,7 @@ namespace Assets.Scrips.Modules.RsModules.LevelModules.Dispatch.UIPresenters.Set
         
         private async void Installing()
         {
+            _isUpdateValue = true;
             // The half-second pause lets the panel draw before the first device call.
             await Task.Delay(500);
             
@@ -224,6 +232,7 @@ namespace Assets.Scrips.Modules.RsModules.LevelModules.Dispatch.UIPresenters.Set
                 // The device info is queried again only after success, to pick up the new version.
                 _data.QueryDeviceInfo(otaInputData.uuid);
             }
+            _isUpdateValue = false;
             // The event is raised before the panel disables, so listeners can read otaSuccess.
             // OtaLocalVersionPanel restarts the app when it is true.
             EventDispatcher.TriggerEvent("OtaInstallFinished");

@@ -35,9 +35,13 @@ namespace Assets.Scrips.Modules.RsModules.LevelModules.HmiDebug.Presenters.HmiDe
             _parent = parentIn;
 
             _config = Singleton<ConfigGlobal>.Instance;
-            // The ring size is read once here; later changes to slamFrameCount are not picked up
-            // by this class.
+            // The ring size is read once here, with a minimum of 1; later changes to slamFrameCount
+            // are not picked up by this class.
             _totalCount = _config.appConfig.slamFrameCount;
+            if (_totalCount == 0)
+            {
+                _totalCount = 1;
+            }
             _currentFrameIndex = 0;
             _meshFilter = _parent.gameObject.AddComponent<MeshFilter>();
             // 32-bit indices let the merged mesh hold more than 65535 points, which several full
@@ -55,6 +59,7 @@ namespace Assets.Scrips.Modules.RsModules.LevelModules.HmiDebug.Presenters.HmiDe
             _material = new Material(Shader.Find("Unlit/VertexRender"));
 
             _material.SetColor("_MainColor", Color.white);
+            _material.SetFloat("_PointSize", _pointSize);
 
             _meshRenderer.material = _material;
 

@@ -95,6 +95,7 @@ namespace Assets.Scrips.Modules.RsModules.LevelModules.HmiDebug.Presenters.HmiDe
         public void Destroy()
         {
             ClearData();
+            Object.Destroy(_mesh);
             Object.Destroy(_parent.gameObject);
         }
     }
