@@ -1,9 +1,11 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Net;
 using System.Net.Sockets;
 using System.Threading;
 using Assets.Libs.Core;
+using Assets.Libs.Util.Event;
 using Assets.Scrips.Manager;
 using Assets.Scrips.Modules.RsConfig;
 using Assets.Scrips.Modules.RsNet.Hmi;
@@ -70,6 +72,11 @@ namespace Viewer.Tests
             Assert.Equal(2u, frame.pointCloudLength);
             Assert.Equal(-1.5f, frame.points[1].x);
             Assert.Equal(128, frame.points[1].g);
+
+            // A request with only default fields is still sent and answered.
+            bool answered = false;
+            _hmi.Request(new RSRequest(), response => answered = true, null, false);
+            Assert.True(RunUntil(() => answered));
         }
 
         [Fact]
@@ -87,13 +94,30 @@ namespace Viewer.Tests
 
             Assert.True(RunUntil(() => failed));
             Assert.False(succeeded);
+
+            // A request cancelled by Destroy hides the loading it showed.
+            bool? loading = null;
+            Action<bool> onLoading = shown => loading = shown;
+            EventDispatcher.AddEventListener("OnShowLoading", onLoading);
+            _hmi.Request(new RSRequest { CmdType = RS_CMD_TYPE.RsGetDeviceInfo, RequestId = TimeUtil.GetLinuxTimeStampUlongFromDateTimeNow() },
+                null, null, true);
+            Assert.True(loading);
+            _hmi.Destroy();
+            Assert.True(SpinWait.SpinUntil(() => loading == false, 2000));
+            EventDispatcher.RemoveEventListener("OnShowLoading", onLoading);
         }
 
         [Fact]
-        public void UdpFragmentsReassembleAndAStalePartialFrameIsDropped()
+        public void UdpOpensOnceItsPortIsFreeFragmentsReassembleAndAStalePartialFrameIsDropped()
         {
             ConfigGlobal.Instance.renderSwitch.RenderCommType = RS_RENDER_COMMUNICATION_TYPE.RsRenderCommUdpP2P;
+            // While another socket holds the port the open fails; it is tried again every 12 s.
+            var holder = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp);
+            holder.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, false);
+            holder.Bind(new IPEndPoint(IPAddress.Any, 29098));
             _hmi.Init();
+            RunUntil(() => false, 1500);
+            holder.Dispose();
             byte[] message = HmiServerStandIn.RenderMessage(_pointsFile);
             using var udp = new UdpClient();
             void Send(uint frameId, int part)
@@ -114,7 +138,7 @@ namespace Viewer.Tests
                 Send(id, 1);
                 Send(id++, 0);
                 return (frame ??= _hmi.GetFrameData()) != null;
-            }));
+            }, 16000));
             Assert.Equal(2u, frame.pointCloudLength);
             Assert.Equal(-1.5f, frame.points[1].x);
 

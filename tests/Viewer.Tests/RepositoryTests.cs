@@ -104,6 +104,24 @@ namespace Viewer.Tests
         }
 
         [Fact]
+        public void FrameCopyKeepsTheValidLengthsAndACompressedImage()
+        {
+            var source = new SdkFrameData();
+            source.ResizePointCloud(3);
+            source.ResizePointCloud(2);
+            source.ResizeTriangle(6);
+            source.ResizeTriangle(3);
+            source.isJpegCompress = true;
+            source.rgbWidth = source.rgbHeight = 4;
+            source.ResizeResponseRgbImage(5);
+            var target = new SdkFrameData();
+            source.Copy(target);
+            Assert.Equal((2u, 3u), (target.pointCloudLength, target.trianglesLength));
+            Assert.True(target.isJpegCompress);
+            Assert.Equal(5, target.rgbData.Length);
+        }
+
+        [Fact]
         public void DeviceDataListsTheDeviceAndOpensIt()
         {
             var device = Repository.DeviceData;

@@ -36,7 +36,7 @@ namespace Assets.Scrips.Modules.RsNet.Hmi
 
         /// <summary>
         /// async void: Update does nothing until _isInit is set, after the 1 s delay and UDP start.
-        /// Destroy before then would hit a null _udp.
+        /// Destroy before then skips the UDP receiver, which does not exist yet.
         /// </summary>
         public async void Init()
         {
@@ -78,7 +78,7 @@ namespace Assets.Scrips.Modules.RsNet.Hmi
         {
             _wsCommand.Destroy();
             _wsRender.Destroy();
-            _udp.OnDestroy();
+            _udp?.OnDestroy();
             _hmiOperation.Destroy();
             _hmiDispatcher.Destroy();
         }

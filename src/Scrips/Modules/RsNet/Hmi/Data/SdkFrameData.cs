@@ -227,11 +227,18 @@ namespace Assets.Scrips.Modules.RsNet.Hmi.Data
 
             if (rgbData != null && rgbData.Length > 0)
             {
-                dataIn.ResizeRgbImage(rgbWidth, rgbHeight);
-                // Copies width×height×3 bytes, so rgbData must hold at least that many or
-                // Array.Copy throws. A JPEG-sized buffer is shorter.
-                Array.Copy(rgbData, 0, dataIn.rgbData, 0, rgbWidth * rgbHeight * 3);
+                // A compressed image keeps its byte size; a raw one is width×height×3 bytes.
+                if (isJpegCompress)
+                {
+                    dataIn.ResizeResponseRgbImage((uint) rgbData.Length);
+                }
+                else
+                {
+                    dataIn.ResizeRgbImage(rgbWidth, rgbHeight);
+                }
+                Array.Copy(rgbData, 0, dataIn.rgbData, 0, isJpegCompress ? rgbData.Length : rgbWidth * rgbHeight * 3);
             }
+            dataIn.isJpegCompress = isJpegCompress;
             dataIn.rgbValid = rgbValid;
 
             if (depthData != null && depthData.Length > 0)
@@ -251,33 +258,41 @@ namespace Assets.Scrips.Modules.RsNet.Hmi.Data
             dataIn.positionTimestamp = positionTimestamp;
             dataIn.positionValid = positionValid;
 
-            if (points != null && points.Length > 0)
+            if (points != null && pointCloudLength > 0)
             {
-                dataIn.ResizePointCloud((uint) points.Length);
-                Array.Copy(points, 0, dataIn.points, 0, points.Length);
+                dataIn.ResizePointCloud(pointCloudLength);
+                Array.Copy(points, 0, dataIn.points, 0, pointCloudLength);
             }
 
-            if (points != null && points.Length > 0)
+            if (points != null && pointCloudLength > 0)
             {
                 dataIn.slamPointCloudValid = true;
-                dataIn.ResizeSlamPointCloud((uint) points.Length);
-                Array.Copy(points, 0, dataIn.slamPoints, 0, points.Length);
+                dataIn.ResizeSlamPointCloud(pointCloudLength);
+                Array.Copy(points, 0, dataIn.slamPoints, 0, pointCloudLength);
             }
 
             dataIn.pointCloudValid = pointCloudValid;
 
-            if (triangles != null && triangles.Length > 0)
+            if (triangles != null && trianglesLength > 0)
             {
-                dataIn.ResizeTriangle((uint) triangles.Length);
-                Array.Copy(triangles, 0, dataIn.triangles, 0, triangles.Length);
+                dataIn.ResizeTriangle(trianglesLength);
+                Array.Copy(triangles, 0, dataIn.triangles, 0, trianglesLength);
             }
             dataIn.trianglesValid = trianglesValid;
 
             if (rgbData != null && rgbData.Length > 0)
             {
-                dataIn.ResizeRgbImage(rgbWidth, rgbHeight);
-                Array.Copy(rgbData, 0, dataIn.rgbData, 0, rgbWidth * rgbHeight * 3);
+                if (isJpegCompress)
+                {
+                    dataIn.ResizeResponseRgbImage((uint) rgbData.Length);
+                }
+                else
+                {
+                    dataIn.ResizeRgbImage(rgbWidth, rgbHeight);
+                }
+                Array.Copy(rgbData, 0, dataIn.rgbData, 0, isJpegCompress ? rgbData.Length : rgbWidth * rgbHeight * 3);
             }
+            dataIn.isJpegCompress = isJpegCompress;
             dataIn.rgbValid = rgbValid;
 
             if (depthData != null && depthData.Length > 0)

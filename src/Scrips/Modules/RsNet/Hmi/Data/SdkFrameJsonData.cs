@@ -9,7 +9,7 @@ namespace Assets.Scrips.Modules.RsNet.Hmi.Data
     /// <summary>
     /// SDK固定帧数据结构
     /// </summary>
-    [SerializeField]
+    [Serializable]
     public class SdkFrameJsonData
     {
         //位置

@@ -68,14 +68,14 @@ namespace Assets.Scrips.Modules.RsNet.Hmi.Operations
         }
 
         /// <summary>
-        /// When the socket is not open this returns silently, and neither the response nor the
-        /// failure callback runs.
+        /// When the socket is not open only the failure callback runs.
         /// </summary>
         public async void Request(AcviewerMsgs.RSRequest requestIn, Action<AcviewerMsgs.RSResponse> responseIn, Action failedIn,
             bool showLoading, bool showHintOnFailed)
         {
             if (!_hmiSocket.IsWebSocketOpen())
             {
+                failedIn?.Invoke();
                 return;
             }
 
@@ -94,20 +94,16 @@ namespace Assets.Scrips.Modules.RsNet.Hmi.Operations
                 EventDispatcher.TriggerEvent("OnShowLoading", true);
             }
 
-            // Publish happens before AddTcs, so a response that arrives in between finds no waiter
-            // and is lost. The request would then time out as cancelled.
-            _rsRequest.Publish(requestIn, cmd == AcviewerMsgs.RS_CMD_TYPE.RsHeartBeat);
-
             var tcs = new TaskCompletionSource<AcviewerMsgs.RSResponse>();
             // A reused RequestId replaces the earlier waiter, and that earlier waiter is then
-            // never completed.
+            // never completed. The waiter is registered before publishing, so a fast response
+            // finds it.
             _responseSubscriber.AddTcs(requestIn.RequestId, tcs);
+            _rsRequest.Publish(requestIn, cmd == AcviewerMsgs.RS_CMD_TYPE.RsHeartBeat);
 
             try
             {
                 await tcs.Task;
-                // On failure or cancellation the loading overlay is not hidden here. It is hidden
-                // only after a response arrives.
                 if (requestIn.CmdType != AcviewerMsgs.RS_CMD_TYPE.RsHeartBeat)
                 {
                     EventDispatcher.TriggerEvent("OnShowLoading", false);
@@ -143,6 +139,11 @@ namespace Assets.Scrips.Modules.RsNet.Hmi.Operations
             }
             catch (TaskCanceledException)
             {
+                if (requestIn.CmdType != AcviewerMsgs.RS_CMD_TYPE.RsHeartBeat)
+                {
+                    EventDispatcher.TriggerEvent("OnShowLoading", false);
+                }
+
                 failedIn?.Invoke();
             }
         }

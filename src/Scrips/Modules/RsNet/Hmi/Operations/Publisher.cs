@@ -35,7 +35,8 @@ namespace Assets.Scrips.Modules.RsNet.Hmi.Operations
 
         /// <summary>
         /// Wraps msg in a SelfDescribingMessage carrying this topic and type name, then sends the
-        /// outer bytes. Any failure drops the message without notice.
+        /// outer bytes. Any failure drops the message without notice; a message with only default
+        /// fields is still sent, with empty data.
         /// </summary>
         public void Publish(T msg, bool isHeartBeat = false)
         {
@@ -53,9 +54,7 @@ namespace Assets.Scrips.Modules.RsNet.Hmi.Operations
                     return;
                 }
 
-                // An empty serialized payload is never sent, so a message with only default fields
-                // produces no traffic.
-                if (data == null || data.Length == 0)
+                if (data == null)
                 {
                     return;
                 }

@@ -29,8 +29,8 @@ namespace Assets.Scrips.Modules.RsNet.Hmi.Socket
                 //CarApp没有开启的情况下不需要比较个数
                 if (!_hmiInterface.IsWebSocketOpen())
                 {
-                    // The window's byte count is not reset here, so bytes from a closed period
-                    // carry into the next window.
+                    // Bytes from a closed period do not count for the next window.
+                    _udpReceiveBytes = 0;
                     return;
                 }
 

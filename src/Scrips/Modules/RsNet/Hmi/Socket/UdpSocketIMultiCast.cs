@@ -99,8 +99,8 @@ namespace Assets.Scrips.Modules.RsNet.Hmi.Socket
         }
         /// <summary>
         /// Pauses rendering and selects the websocket render channel while threads and socket
-        /// start, then restores the caller's settings; any failure also restores them and leaves
-        /// isOpen false.
+        /// start, then restores the caller's settings; any failure closes what was started, also
+        /// restores and sends them, and leaves isOpen false.
         /// </summary>
         public async Task Open()
         {
@@ -163,6 +163,8 @@ namespace Assets.Scrips.Modules.RsNet.Hmi.Socket
             {
                 renderSwitch.EnableRender = enableRenderOrigin;
                 renderSwitch.RenderCommType = renderCommTypeOrigin;
+                await Close(true);
+                await RendDataEnable();
                 UnityEngine.Debug.Log(
                     $"Open UdpSocketIMultiCast {_multiCastPort} SocketException : {ex.Message} StackTrace:{ex.StackTrace}");
                 isOpen = false;
@@ -171,6 +173,8 @@ namespace Assets.Scrips.Modules.RsNet.Hmi.Socket
             {
                 renderSwitch.EnableRender = enableRenderOrigin;
                 renderSwitch.RenderCommType = renderCommTypeOrigin;
+                await Close(true);
+                await RendDataEnable();
                 UnityEngine.Debug.Log(
                     $"Open UdpSocketIMultiCast {_multiCastPort} Exception : {ex.Message} StackTrace:{ex.StackTrace}");
                 isOpen = false;
@@ -191,6 +195,7 @@ namespace Assets.Scrips.Modules.RsNet.Hmi.Socket
             bool isError = false;
             while (_flagRevThread)
             {
+                NetData item = null;
                 try
                 {
                     if (_socket == null)
@@ -198,7 +203,7 @@ namespace Assets.Scrips.Modules.RsNet.Hmi.Socket
                         // Spins without sleeping while the socket is null.
                         continue;
                     }
-                    var item = Singleton<HmiUdpNetDataPool>.Instance.Get();
+                    item = Singleton<HmiUdpNetDataPool>.Instance.Get();
                     var receivedLength = _socket.ReceiveFrom(item.data, ref _remoteEndPoint);
                     if (receivedLength>0)
                     {
@@ -212,6 +217,11 @@ namespace Assets.Scrips.Modules.RsNet.Hmi.Socket
                 }
                 catch (Exception ex)
                 {
+                    if (item != null)
+                    {
+                        Singleton<HmiUdpNetDataPool>.Instance.Recycle(item);
+                    }
+
                     if (CurrentPlatform.Editor)
                     {
                         UnityEngine.Debug.Log(string.Format("RecThread UdpSocketIMultiCast {0} Exception : {1}",
@@ -307,9 +317,6 @@ namespace Assets.Scrips.Modules.RsNet.Hmi.Socket
 
                             // Runs after every datagram but does work at most once per second.
                             FilterTimeOutMessage(currentTickCount);
-                            // Not reached if anything above throws, so that datagram's buffer is
-                            // not returned to the pool.
-                            Singleton<HmiUdpNetDataPool>.Instance.Recycle(xData);
                         }
                         catch (SocketException ex)
                         {
@@ -328,6 +335,10 @@ namespace Assets.Scrips.Modules.RsNet.Hmi.Socket
                                     "WorkThread UdpSocketIMultiCast {0} Exception : {1}", _multiCastPort,
                                     ex.StackTrace));
                             }
+                        }
+                        finally
+                        {
+                            Singleton<HmiUdpNetDataPool>.Instance.Recycle(xData);
                         }
                     }
 

@@ -41,7 +41,7 @@ namespace Assets.Scrips.Modules.RsNet.Hmi.Socket
 
         /// <summary>
         /// Same sequence as the multicast Open: rendering is paused, threads and socket start, and
-        /// the saved render settings are restored on success or failure.
+        /// the saved render settings are restored and sent on success or failure.
         /// </summary>
         public async Task Open()
         {
@@ -69,8 +69,8 @@ namespace Assets.Scrips.Modules.RsNet.Hmi.Socket
                 // 4 MiB (1 << 22) buffer requested before bind so bursts survive the work thread's
                 // 10 ms sleeps.
                 _socket.ReceiveBufferSize = 1 << 22; //接收缓冲上限
-                // A failed bind is only logged; the receive thread still starts, and isOpen still
-                // becomes true.
+                // A failed bind is logged and fails the open, so isOpen stays false and the open is
+                // retried.
                 try
                 {
                     var ipEndPoint = new IPEndPoint(IPAddress.Any, PToPPort);
@@ -79,6 +79,7 @@ namespace Assets.Scrips.Modules.RsNet.Hmi.Socket
                 catch (Exception e)
                 {
                     UnityEngine.Debug.Log(e.Message);
+                    throw;
                 }
 
                 // Reset per open; ReceiveFrom overwrites it with each datagram's sender.
@@ -102,6 +103,8 @@ namespace Assets.Scrips.Modules.RsNet.Hmi.Socket
             {
                 renderSwitch.EnableRender = enableRenderOrigin;
                 renderSwitch.RenderCommType = renderCommTypeOrigin;
+                await Close(true);
+                await RendDataEnable();
                 UnityEngine.Debug.Log(
                     $"Open UdpSocketPTop {PToPPort} SocketException : {ex.Message} StackTrace:{ex.StackTrace}");
                 isOpen = false;
@@ -110,6 +113,8 @@ namespace Assets.Scrips.Modules.RsNet.Hmi.Socket
             {
                 renderSwitch.EnableRender = enableRenderOrigin;
                 renderSwitch.RenderCommType = renderCommTypeOrigin;
+                await Close(true);
+                await RendDataEnable();
                 UnityEngine.Debug.Log(
                     $"Open UdpSocketPTop {PToPPort} Exception : {ex.Message} StackTrace:{ex.StackTrace}");
                 isOpen = false;
@@ -126,6 +131,7 @@ namespace Assets.Scrips.Modules.RsNet.Hmi.Socket
             bool isError = false;
             while (_flagRevThread)
             {
+                NetData item = null;
                 try
                 {
                     if (_socket == null)
@@ -133,7 +139,7 @@ namespace Assets.Scrips.Modules.RsNet.Hmi.Socket
                         continue;
                     }
 
-                    var item = Singleton<HmiUdpNetDataPool>.Instance.Get();
+                    item = Singleton<HmiUdpNetDataPool>.Instance.Get();
                     var receivedLength = _socket.ReceiveFrom(item.data,item.data.Length,SocketFlags.None, ref _remoteEndPoint);
                     if (receivedLength > 0)
                     {
@@ -147,6 +153,11 @@ namespace Assets.Scrips.Modules.RsNet.Hmi.Socket
                 }
                 catch (Exception ex)
                 {
+                    if (item != null)
+                    {
+                        Singleton<HmiUdpNetDataPool>.Instance.Recycle(item);
+                    }
+
                     if (CurrentPlatform.Editor)
                     {
                         UnityEngine.Debug.Log(string.Format("RecThread UdpSocketPTop {0} Exception : {1}", PToPPort,
@@ -211,9 +222,6 @@ namespace Assets.Scrips.Modules.RsNet.Hmi.Socket
                             }
 
                             FilterTimeOutMessage(currentTickCount);
-                            // Skipped when an exception is thrown above, so that datagram's buffer
-                            // is not recycled.
-                            Singleton<HmiUdpNetDataPool>.Instance.Recycle(xData);
                         }
                         catch (SocketException ex)
                         {
@@ -231,6 +239,10 @@ namespace Assets.Scrips.Modules.RsNet.Hmi.Socket
                                 UnityEngine.Debug.Log(string.Format("WorkThread UdpSocketPTop {0} Exception : {1}",
                                     PToPPort, ex.StackTrace));
                             }
+                        }
+                        finally
+                        {
+                            Singleton<HmiUdpNetDataPool>.Instance.Recycle(xData);
                         }
                     }
 
