@@ -225,21 +225,7 @@ namespace Assets.Scrips.Modules.RsNet.Hmi.Data
             }
             dataIn.trianglesValid = trianglesValid;
 
-            if (rgbData != null && rgbData.Length > 0)
-            {
-                // A compressed image keeps its byte size; a raw one is width×height×3 bytes.
-                if (isJpegCompress)
-                {
-                    dataIn.ResizeResponseRgbImage((uint) rgbData.Length);
-                }
-                else
-                {
-                    dataIn.ResizeRgbImage(rgbWidth, rgbHeight);
-                }
-                Array.Copy(rgbData, 0, dataIn.rgbData, 0, isJpegCompress ? rgbData.Length : rgbWidth * rgbHeight * 3);
-            }
-            dataIn.isJpegCompress = isJpegCompress;
-            dataIn.rgbValid = rgbValid;
+            CopyRgbImage(dataIn);
 
             if (depthData != null && depthData.Length > 0)
             {
@@ -280,6 +266,21 @@ namespace Assets.Scrips.Modules.RsNet.Hmi.Data
             }
             dataIn.trianglesValid = trianglesValid;
 
+            CopyRgbImage(dataIn);
+
+            if (depthData != null && depthData.Length > 0)
+            {
+                dataIn.ResizeDepthImage(depthWidth, depthHeight);
+                Array.Copy(depthData, 0, dataIn.depthData, 0, depthWidth * depthHeight);
+            }
+            dataIn.depthValid = depthValid;
+        }
+
+        /// <summary>
+        /// A compressed image keeps its byte size; a raw one is width×height×3 bytes.
+        /// </summary>
+        private void CopyRgbImage(SdkFrameData dataIn)
+        {
             if (rgbData != null && rgbData.Length > 0)
             {
                 if (isJpegCompress)
@@ -294,13 +295,6 @@ namespace Assets.Scrips.Modules.RsNet.Hmi.Data
             }
             dataIn.isJpegCompress = isJpegCompress;
             dataIn.rgbValid = rgbValid;
-
-            if (depthData != null && depthData.Length > 0)
-            {
-                dataIn.ResizeDepthImage(depthWidth, depthHeight);
-                Array.Copy(depthData, 0, dataIn.depthData, 0, depthWidth * depthHeight);
-            }
-            dataIn.depthValid = depthValid;
         }
     }
 }
