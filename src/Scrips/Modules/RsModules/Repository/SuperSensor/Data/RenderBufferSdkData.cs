@@ -25,7 +25,7 @@ namespace Assets.Scrips.Modules.RsModules.Repository.SuperSensor.Data
     {
         private SdkFrameJsonData _frameData = new SdkFrameJsonData();
 
-        private readonly SdkFrameData _ddkFrameDataTest = new SdkFrameData();
+        private readonly SdkFrameData _sdkFrameDataTest = new SdkFrameData();
 
         //数据池
         private static SwitchQueue<SdkFrameData> _sdkFrameData;
@@ -113,7 +113,7 @@ namespace Assets.Scrips.Modules.RsModules.Repository.SuperSensor.Data
             {
                 string json = File.ReadAllText(_directory + "FrameData/" + "7.json", Encoding.UTF8);
                 _frameData = JsonConvert.DeserializeObject<SdkFrameJsonData>(json);
-                _frameData.ToFrameData(_ddkFrameDataTest);
+                _frameData.ToFrameData(_sdkFrameDataTest);
                 _isWorking = true;
                 _thread = new Thread(ThreadAction);
                 _thread.Start();
@@ -343,7 +343,7 @@ namespace Assets.Scrips.Modules.RsModules.Repository.SuperSensor.Data
                 stopwatch.Start();
                 SdkFrameData sdkFrameData = Singleton<SdkFrameDataPool>.Instance.Get();
                 sdkFrameData.Reset();
-                _ddkFrameDataTest.Copy(sdkFrameData);
+                _sdkFrameDataTest.Copy(sdkFrameData);
 
                 _sdkFrameData.PushKeepOneCount(sdkFrameData, sdkFrameDataRecycle =>
                 {
