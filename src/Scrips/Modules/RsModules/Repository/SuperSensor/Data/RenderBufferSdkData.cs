@@ -79,8 +79,8 @@ namespace Assets.Scrips.Modules.RsModules.Repository.SuperSensor.Data
             Debug.Log($"call SetAppRootPath start");
             SensorSdkApi.SetAppRootPath(fullPath);
             Debug.Log($"call SetAppRootPath finished");
-            string usrCongifPath = pathManager.GetStreamingAssetsWritePath() + "Config/usr_config.yaml";
-            Debug.Log("usr_config  path : " + usrCongifPath);
+            string usrConfigPath = pathManager.GetStreamingAssetsWritePath() + "Config/usr_config.yaml";
+            Debug.Log("usr_config  path : " + usrConfigPath);
             Debug.Log($"call SetRunMode start");
             Debug.Log($"runMode :{_config.appConfig.runMode}");
             SensorSdkApi.SetRunMode(_config.appConfig.runMode);
@@ -91,7 +91,7 @@ namespace Assets.Scrips.Modules.RsModules.Repository.SuperSensor.Data
                 _config.enableSensorDepthCamera);
             Debug.Log($"call SetShowConfig finished");
             Debug.Log($"call OnInitialize start");
-            SensorSdkApi.OnInitialize(usrCongifPath);
+            SensorSdkApi.OnInitialize(usrConfigPath);
             Debug.Log($"call OnInitialize finished");
             Debug.Log($"call SetReceiveDataHandler start");
             SensorSdkApi.SetReceiveDataHandler(_receiveDataHandler);
