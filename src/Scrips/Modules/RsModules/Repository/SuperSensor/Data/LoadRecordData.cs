@@ -103,7 +103,7 @@ namespace Assets.Scrips.Modules.RsModules.Repository.SuperSensor.Data
             onCompleteIn?.Invoke();
         }
 
-        public List<string> GetAllFleList()
+        public List<string> GetAllFileList()
         {
             return _fileList;
         }

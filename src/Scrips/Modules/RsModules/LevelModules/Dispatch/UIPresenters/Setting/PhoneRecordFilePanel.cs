@@ -108,10 +108,10 @@ namespace Assets.Scrips.Modules.RsModules.LevelModules.Dispatch.UIPresenters.Set
             // rather than showing the previous rows.
             ClearTopicList();
             // The rows are built inside the callback passed to GetFileList, after it has supplied
-            // the list read by GetAllFleList.
+            // the list read by GetAllFileList.
             _data.GetFileList(() =>
             {
-                List<string> list = _data.GetAllFleList();
+                List<string> list = _data.GetAllFileList();
                 if (list == null)
                 {
                     return;
