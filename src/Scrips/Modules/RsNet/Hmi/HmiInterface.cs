@@ -67,7 +67,7 @@ namespace Assets.Scrips.Modules.RsNet.Hmi
         }
 
         //连接状态
-        public string GetNeStatusMsg()
+        public string GetNetStatusMsg()
         {
             var ret = GetNetStatus();
             if (ret == HmiNetStatus.DisConnect)
