@@ -15,7 +15,7 @@ namespace Assets.Scrips.Modules.RsNet.Hmi
     public class HmiInterface : Singleton<HmiInterface>
     {
         private bool _isInit;
-        private int _heardBeatTickCount;
+        private int _heartBeatTickCount;
         public HmiSocket HmiSocketItem { get; private set; }
 
         public bool IsWebSocketOpen => HmiSocketItem.IsWebSocketOpen();
@@ -25,7 +25,7 @@ namespace Assets.Scrips.Modules.RsNet.Hmi
         {
             HmiSocketItem = new HmiSocket();
             HmiSocketItem.Init();
-            _heardBeatTickCount = Environment.TickCount;
+            _heartBeatTickCount = Environment.TickCount;
             // Runs while HmiSocket.Init is still awaiting its delay. SetIpPortConnect only touches
             // the WebSocket items, which exist by then.
             SetIpPortConnect();
@@ -95,12 +95,12 @@ namespace Assets.Scrips.Modules.RsNet.Hmi
             var counter = Environment.TickCount;
 
             //5秒发送一次
-            if (counter - _heardBeatTickCount < 5000)
+            if (counter - _heartBeatTickCount < 5000)
             {
                 return;
             }
 
-            _heardBeatTickCount = counter;
+            _heartBeatTickCount = counter;
             var requestHeartBeat = new RSRequest()
             {
                 CmdType = RS_CMD_TYPE.RsHeartBeat,

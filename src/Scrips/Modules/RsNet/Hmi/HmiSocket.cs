@@ -29,7 +29,7 @@ namespace Assets.Scrips.Modules.RsNet.Hmi
         private HmiDispatcher _hmiDispatcher;
         private WebSocketItem _wsRender;
         private UdpSocketItem _udp;
-        private int _checkHeardBeatTickCount;
+        private int _checkHeartBeatTickCount;
         public int ReceiveTickCount { get; set; }
         public long ReceiveBytes { get; set; }
         public bool IsCollectOpen { get; set; }
@@ -42,7 +42,7 @@ namespace Assets.Scrips.Modules.RsNet.Hmi
         {
             // Both stamps start at now, so the first liveness check has a full window before the
             // link is judged down.
-            _checkHeardBeatTickCount = Environment.TickCount;
+            _checkHeartBeatTickCount = Environment.TickCount;
             ReceiveTickCount = Environment.TickCount;
             _wsCommand = new WebSocketItem(OnOpen, OnOpenAsync, OnClose, OnReceiveTcpCommandHandle, OnDispose);
             _wsCommand.Init();
@@ -108,12 +108,12 @@ namespace Assets.Scrips.Modules.RsNet.Hmi
             var counter = Environment.TickCount;
             // TickCount subtraction stays correct across its int wraparound, as long as gaps stay
             // under about 24 days.
-            if (counter - _checkHeardBeatTickCount < 10000)
+            if (counter - _checkHeartBeatTickCount < 10000)
             {
                 return;
             }
 
-            _checkHeardBeatTickCount = counter;
+            _checkHeartBeatTickCount = counter;
 
             //如果15s还没有收到任何信息则认为连接断开了
             if (counter - ReceiveTickCount > 15000)
