@@ -32,9 +32,9 @@ namespace Assets.Scrips.Modules.RsNet.Hmi.Socket
         /// Tick stamp and flag used to move the open callback from the socket thread to whichever
         /// thread calls Update.
         /// </summary>
-        private int _onOpenMainTheadTickCount;
-        private bool _onOpenMainTheadEnable;
-        private readonly object _lockedMainTheadOpen = new object();
+        private int _onOpenMainThreadTickCount;
+        private bool _onOpenMainThreadEnable;
+        private readonly object _lockedMainThreadOpen = new object();
 
         /// <summary>
         /// Set while OpenSocket is in its close-and-wait phase, so a second call in that window
@@ -60,8 +60,8 @@ namespace Assets.Scrips.Modules.RsNet.Hmi.Socket
             _ws = null;
             enableCheckWebSocketState = false;
             _checkWebSocketStateTickCount = Environment.TickCount;
-            _onOpenMainTheadTickCount = Environment.TickCount;
-            _onOpenMainTheadEnable = false;
+            _onOpenMainThreadTickCount = Environment.TickCount;
+            _onOpenMainThreadEnable = false;
             _isClosing = false;
             _isInit = true;
         }
@@ -90,9 +90,9 @@ namespace Assets.Scrips.Modules.RsNet.Hmi.Socket
 
             // Open notifications are delivered at most once a second, so _onOpen can run up to
             // about 1 s after the socket actually opened.
-            if (time - _onOpenMainTheadTickCount > 1000)
+            if (time - _onOpenMainThreadTickCount > 1000)
             {
-                _onOpenMainTheadTickCount = time;
+                _onOpenMainThreadTickCount = time;
                 ConnectedMainThread();
             }
         }
@@ -209,14 +209,14 @@ namespace Assets.Scrips.Modules.RsNet.Hmi.Socket
         /// </summary>
         private void ConnectedMainThread()
         {
-            lock (_lockedMainTheadOpen)
+            lock (_lockedMainThreadOpen)
             {
-                if (!_onOpenMainTheadEnable)
+                if (!_onOpenMainThreadEnable)
                 {
                     return;
                 }
 
-                _onOpenMainTheadEnable = false;
+                _onOpenMainThreadEnable = false;
                 _onOpen?.Invoke();
             }
         }
@@ -238,9 +238,9 @@ namespace Assets.Scrips.Modules.RsNet.Hmi.Socket
         private void OnOpen(object sender, EventArgs e)
         {
             _onOpenAsync?.Invoke();
-            lock (_lockedMainTheadOpen)
+            lock (_lockedMainThreadOpen)
             {
-                _onOpenMainTheadEnable = true;
+                _onOpenMainThreadEnable = true;
             }
         }
 
