@@ -30,9 +30,9 @@ namespace Assets.Scrips.Modules.RsNet.Hmi.Operations
         private Publisher<AcviewerMsgs.RenderSwitch> _rsRenderSwitch;
         private RenderSubscriber _renderSubscriber;
 
-        public void Init(HmiSocket rosSocketIn)
+        public void Init(HmiSocket hmiSocketIn)
         {
-            _hmiSocket = rosSocketIn;
+            _hmiSocket = hmiSocketIn;
             InitPublisher();
             InitSubscriber();
         }

@@ -37,14 +37,14 @@ namespace Assets.Scrips.Modules.RsNet.Hmi.Operations
 
         public SubscribeDelegate<T> Handler { get; set; }
 
-        public Subscriber(HmiSocket rosSocketIn, string topic, string messageType, SubscribeDelegate<T> handler)
+        public Subscriber(HmiSocket hmiSocketIn, string topic, string messageType, SubscribeDelegate<T> handler)
         {
             Topic = topic;
             MessageType = messageType;
             Handler = handler;
             // The constructor registers itself with the socket, so creating a subscriber is enough
             // to start receiving.
-            rosSocketIn.AddSubscriber(this);
+            hmiSocketIn.AddSubscriber(this);
         }
 
         /// <summary>

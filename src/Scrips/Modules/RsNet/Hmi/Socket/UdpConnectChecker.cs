@@ -8,13 +8,13 @@ namespace Assets.Scrips.Modules.RsNet.Hmi.Socket
     /// </summary>
     public class UdpConnectChecker
     {
-        private HmiSocket _hmiInterface;
+        private HmiSocket _hmiSocket;
         private uint _udpReceiveBytes;
         private int _countTick;
 
-        public void Init(HmiSocket hmiInterfaceIn)
+        public void Init(HmiSocket hmiSocketIn)
         {
-            _hmiInterface = hmiInterfaceIn;
+            _hmiSocket = hmiSocketIn;
             _udpReceiveBytes = 0;
             _countTick = System.Environment.TickCount;
         }
@@ -27,7 +27,7 @@ namespace Assets.Scrips.Modules.RsNet.Hmi.Socket
                 _countTick = System.Environment.TickCount;
 
                 //CarApp没有开启的情况下不需要比较个数
-                if (!_hmiInterface.IsWebSocketOpen())
+                if (!_hmiSocket.IsWebSocketOpen())
                 {
                     // Bytes from a closed period do not count for the next window.
                     _udpReceiveBytes = 0;

@@ -21,7 +21,7 @@ namespace Assets.Scrips.Modules.RsNet.Hmi.Socket
         private bool _requestReOpen;
         private UdpConnectChecker _udpReceiveChecker;
 
-        public void Start(HmiSocket rosSocketIn)
+        public void Start(HmiSocket hmiSocketIn)
         {
             _udpSocketIMultiCast = new UdpSocketIMultiCast(29096);
             _udpSocketPTop = new UdpSocketPTop();
@@ -29,7 +29,7 @@ namespace Assets.Scrips.Modules.RsNet.Hmi.Socket
             _tickCountReOpen = System.Environment.TickCount;
             _requestReOpen = false;
             _udpReceiveChecker = new UdpConnectChecker();
-            _udpReceiveChecker.Init(rosSocketIn);
+            _udpReceiveChecker.Init(hmiSocketIn);
             // Init opens sockets asynchronously. Start returns before they are open.
             Init();
             AddEvent();
