@@ -156,8 +156,8 @@ namespace Assets.Scrips.Modules.RsNet.Hmi.Socket
                 await Task.Delay(500);
                 _isClosing = false;
 
-                var localIp = string.Format("ws://{0}:{1}/", _host, _port);
-                _ws = new WebSocketSharp.WebSocket(localIp);
+                var url = string.Format("ws://{0}:{1}/", _host, _port);
+                _ws = new WebSocketSharp.WebSocket(url);
                 _ws.OnOpen += OnOpen;
                 _ws.OnClose += OnClose;
                 _ws.OnError += OnError;
