@@ -68,8 +68,7 @@ namespace Assets.Scrips.Modules.RsNet.Hmi.Socket
         {
             try
             {
-                string multiCastGroupAddress = "239.255.0.1";
-                _multiCastGroupAddress = IPAddress.Parse(multiCastGroupAddress);
+                _multiCastGroupAddress = IPAddress.Parse("239.255.0.1");
                 _multiCastPort = portIn;
                 _socket = null;
                 _remoteEndPoint = new IPEndPoint(IPAddress.Any, 0);
