@@ -20,7 +20,7 @@ namespace Assets.Libs.Common
             return "'" + text.Replace("'", "'\\''") + "'";
         }
 
-        public static void WriteRestartScrip()
+        public static void WriteRestartScript()
         {
             try
             {
@@ -43,7 +43,7 @@ namespace Assets.Libs.Common
             }
             catch (Exception e)
             {
-                Debug.Log("WriteRestartScrip Exception:" + e.Message);
+                Debug.Log("WriteRestartScript Exception:" + e.Message);
             }
         }
 

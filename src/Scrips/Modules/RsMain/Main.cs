@@ -117,7 +117,7 @@ namespace Assets.Scrips.Modules.RsMain
             
             FileCommonUtils.CopyVersionFile();
             
-            PlatformScriptUtil.WriteRestartScrip();
+            PlatformScriptUtil.WriteRestartScript();
         }
 
         /// 资源文件初始化
