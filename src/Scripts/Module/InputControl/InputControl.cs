@@ -64,7 +64,7 @@ namespace Assets.Scripts.Module.InputControl
 			var cameraConfig = Singleton<ConfigGlobal>.Instance.CameraConfig;
 			if (enableScale)
 			{
-				UpdateScallingWithStandalone();
+				UpdateScalingWithStandalone();
 			}
 			// Touch support
 			if (Input.touchSupported)
@@ -75,7 +75,7 @@ namespace Assets.Scripts.Module.InputControl
 				int fingerCount = Input.touchCount;
 				if (enableScale && fingerCount == 2)
 				{
-					UpdateScallingWithTouch();
+					UpdateScalingWithTouch();
 				}
 
 				if (enableRotation && fingerCount == 1)
@@ -109,7 +109,7 @@ namespace Assets.Scripts.Module.InputControl
 
 					if (enableScale)
 					{
-						UpdateTouchScallingWithStandalone();
+						UpdateTouchScalingWithStandalone();
 					}
 				}
 			}
@@ -133,7 +133,7 @@ namespace Assets.Scripts.Module.InputControl
 
 				if (enableScale)
 				{
-					UpdateTouchScallingWithStandalone();
+					UpdateTouchScalingWithStandalone();
 				}
 			}
 		}
@@ -371,7 +371,7 @@ namespace Assets.Scripts.Module.InputControl
 			obj.transform.Rotate(Vector3.right * yMovement, Space.World);
 		}
 
-		public void UpdateScallingWithStandalone()
+		public void UpdateScalingWithStandalone()
 		{
 			// Each wheel frame multiplies the scale by 0.9 or 1.1. These do not cancel: 1 × 1.1 ×
 			// 0.9 = 0.99.
@@ -390,7 +390,7 @@ namespace Assets.Scripts.Module.InputControl
 			}
 		}
 
-		public void UpdateTouchScallingWithStandalone()
+		public void UpdateTouchScalingWithStandalone()
 		{
 			// Scale is recomputed from the scale captured at press time, so it does not
 			// accumulate. Dragging up by 75 px gives 1 + 75/150 = 1.5×. Dragging down by 100 px
@@ -431,7 +431,7 @@ namespace Assets.Scripts.Module.InputControl
 
 		}
 
-		public void UpdateScallingWithTouch()
+		public void UpdateScalingWithTouch()
 		{
 			Touch newTouch1 = Input.GetTouch(0);
 			Touch newTouch2 = Input.GetTouch(1);
@@ -455,8 +455,8 @@ namespace Assets.Scripts.Module.InputControl
 			// this component's own transform.
 			float offset = (newDistance - oldDistance) / 25;
 
-			Vector3 orignalScale = this.transform.localScale;
-			Vector3 scale = new Vector3(orignalScale.x + offset, orignalScale.y + offset, orignalScale.z + offset);
+			Vector3 originalScale = this.transform.localScale;
+			Vector3 scale = new Vector3(originalScale.x + offset, originalScale.y + offset, originalScale.z + offset);
 			// Only an X scale above 0.3 is applied. The stored touches update even when a step is
 			// rejected.
 			if (scale.x > 0.3)
