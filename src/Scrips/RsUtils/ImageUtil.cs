@@ -33,21 +33,21 @@ namespace Assets.Scrips.RsUtils
                     // Each target pixel maps back to source x / scaleIn. At scale 2, target x = 3
                     // maps to 1.5 and blends source 1 and 2 equally. At scale 0.5 it maps to 6
                     // with no blending.
-                    float xFlot = x * widthRatio;
-                    float yFlot = y * heightRatio;
+                    float xFloat = x * widthRatio;
+                    float yFloat = y * heightRatio;
 
-                    int x0 = Mathf.FloorToInt(xFlot);
-                    int x1 = Mathf.CeilToInt(xFlot);
-                    int y0 = Mathf.FloorToInt(yFlot);
-                    int y1 = Mathf.CeilToInt(yFlot);
+                    int x0 = Mathf.FloorToInt(xFloat);
+                    int x1 = Mathf.CeilToInt(xFloat);
+                    int y0 = Mathf.FloorToInt(yFloat);
+                    int y1 = Mathf.CeilToInt(yFloat);
 
                     Color c0 = sourceTextureIn.GetPixel(x0, y0);
                     Color c1 = sourceTextureIn.GetPixel(x1, y0);
                     Color c2 = sourceTextureIn.GetPixel(x0, y1);
                     Color c3 = sourceTextureIn.GetPixel(x1, y1);
 
-                    float xRatio = xFlot - x0;
-                    float yRatio = yFlot - y0;
+                    float xRatio = xFloat - x0;
+                    float yRatio = yFloat - y0;
                     Color finalColor = Color.Lerp
                     (
                         Color.Lerp(c0, c1, xRatio),
