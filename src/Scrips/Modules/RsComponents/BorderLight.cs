@@ -10,7 +10,7 @@ namespace Assets.Scrips.Modules.RsComponents
     {
         private Color _color = new Color32(210, 247, 255, 255);
         private Image _light;
-        private float _currentTimeRecoder;
+        private float _currentTimeRecorder;
         private bool _isAdd;
 
         private void Start()
@@ -22,12 +22,12 @@ namespace Assets.Scrips.Modules.RsComponents
         // Update is called once per frame
         private void Update()
         {
-            _currentTimeRecoder += Time.deltaTime;
+            _currentTimeRecorder += Time.deltaTime;
 
             //50毫秒变化一次
-            if (_currentTimeRecoder > 0.05f)
+            if (_currentTimeRecorder > 0.05f)
             {
-                _currentTimeRecoder = 0.0f;
+                _currentTimeRecorder = 0.0f;
                 ChangeColor();
             }
         }
