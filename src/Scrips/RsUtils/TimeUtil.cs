@@ -254,8 +254,8 @@ namespace Assets.Scrips.RsUtils
             // Splits whole seconds from the fraction. 1.2345 gives 1 s and 234 ms. The int cast
             // overflows for values past int.MaxValue seconds.
             var timeStampSeconds = (int)timeStamp;
-            var timeUsSeconds = (int)((timeStamp - timeStampSeconds) * 1000);
-            var dayHm = new TimeSpan(0, 0, 0, timeStampSeconds, timeUsSeconds);
+            var timeMilliseconds = (int)((timeStamp - timeStampSeconds) * 1000);
+            var dayHm = new TimeSpan(0, 0, 0, timeStampSeconds, timeMilliseconds);
             // The epoch is shifted by a fixed +8 hours, with Kind left unspecified, instead of
             // using the machine's time zone.
             return new DateTime(1970, 1, 1, 8, 0, 0) + dayHm;
@@ -293,7 +293,7 @@ namespace Assets.Scrips.RsUtils
             return secIn + nSecIn * Math.Pow(10, -9);
         }
 
-        public static DateTime GetDateTimeTimeFromUint(uint secIn, uint nSecIn)
+        public static DateTime GetDateTimeFromUint(uint secIn, uint nSecIn)
         {
             return GetDateTimeFromLinuxTimeStamp(GetSecTimeFromUint(secIn, nSecIn));
         }
