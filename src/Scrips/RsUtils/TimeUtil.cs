@@ -21,15 +21,13 @@ namespace Assets.Scrips.RsUtils
         {
             // The cast truncates toward zero, so 1.9 s after the epoch gives 1 and a pre-epoch
             // time like -0.5 s gives 0.
-            var ts = (long)(dateTime.ToUniversalTime() - TimeStampStartTime).TotalSeconds;
-            return ts;
+            return (long)(dateTime.ToUniversalTime() - TimeStampStartTime).TotalSeconds;
         }
 
         //datetime转换成毫秒时间戳,精确到毫秒
         public static long DateTimeToLongTimeStamp(DateTime dateTime)
         {
-            var ts = (long)(dateTime.ToUniversalTime() - TimeStampStartTime).TotalMilliseconds;
-            return ts;
+            return (long)(dateTime.ToUniversalTime() - TimeStampStartTime).TotalMilliseconds;
         }
 
         //秒时间戳转换成datetime
@@ -49,8 +47,7 @@ namespace Assets.Scrips.RsUtils
         //获取当前时区时间戳，精确到临秒
         public static long DateTimeNowToTimeStamp()
         {
-            var ts = (long)(DateTime.Now.ToUniversalTime() - TimeStampStartTime).TotalSeconds;
-            return ts;
+            return (long)(DateTime.Now.ToUniversalTime() - TimeStampStartTime).TotalSeconds;
         }
 
         //获得当前时间，返回yyyy-MM-dd-HH-mm-ss格式时间
@@ -263,10 +260,9 @@ namespace Assets.Scrips.RsUtils
 
         public static ulong GetLinuxTimeStampUlongFromDateTimeNow()
         {
-            var dtStart = TimeStampStartTime;
             // Ticks are 100 ns, so multiplying by 100 gives nanoseconds since the Unix epoch. This
             // value is also used as the heartbeat RequestId.
-            return (ulong)(DateTime.UtcNow - dtStart).Ticks * 100;
+            return (ulong)(DateTime.UtcNow - TimeStampStartTime).Ticks * 100;
         }
 
         public static double GetLinuxTimeStampUlongFromDateTimeNowToSeconds()
