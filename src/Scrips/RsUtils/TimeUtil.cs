@@ -272,9 +272,7 @@ namespace Assets.Scrips.RsUtils
 
         public static ulong GetLinuxTimeStampUlongFromDateTimeNowTotalSeconds()
         {
-            var startTime = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
-            var dateResultUtcStar = DateTime.UtcNow - startTime;
-            return (ulong)dateResultUtcStar.TotalSeconds;
+            return (ulong)(DateTime.UtcNow - TimeStampStartTime).TotalSeconds;
         }
 
         public static DateTime GetDateTimeFromLinuxTimeStampUlong(ulong timeStamp)
