@@ -20,7 +20,7 @@ namespace Assets.Scrips.Modules.RsConfig
         /// </summary>
         public void Init()
         {
-            this.runMode = 2;
+            this.runMode = SdkRunMode.Slam;
             this.slamFrameCount = 1;
             this.printAppLog = true;
         }

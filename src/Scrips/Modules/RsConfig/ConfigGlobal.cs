@@ -149,7 +149,7 @@ namespace Assets.Scrips.Modules.RsConfig
             enableTriangle = false;
             enableSensorRgbCamera = false;
             enableSensorDepthCamera = false;
-            windowCameraFullScreenType = 0;
+            windowCameraFullScreenType = WindowCameraFullScreenType.WindowRgb;
             appConfig = new AppConfig();
             appConfig.Init();
             reLocation = false;
