@@ -24,7 +24,7 @@ namespace Assets.Scrips.Modules.RsMain.Levels
             _globalLevel.Init();
 
             // The app always opens on the SuperSensor level.
-            LoadLevel("SuperSensor");
+            LoadLevel(LevelName.SuperSensor);
         }
 
         public void Update()
