@@ -38,13 +38,12 @@ namespace Assets.Scrips.Modules.RsConfig
                 val -= (badgray << 24);
                 uint red = (byte)(val >> 16);
                 val -= (red << 16);
-                uint blue = (byte)(val >> 8);
-                val -= (blue << 8);
-                uint green = (byte)val;
-                // The colour channels take the bytes in order. The variable names do not match the
-                // channel positions.
-                ampColors[i] = new Color(red / 255.0f, blue / 255.0f, green / 255.0f);
-                ampVectors[i] = new Vector4(red / 255.0f, blue / 255.0f, green / 255.0f, 1.0f);
+                uint green = (byte)(val >> 8);
+                val -= (green << 8);
+                uint blue = (byte)val;
+                // The colour channels take the bytes in order.
+                ampColors[i] = new Color(red / 255.0f, green / 255.0f, blue / 255.0f);
+                ampVectors[i] = new Vector4(red / 255.0f, green / 255.0f, blue / 255.0f, 1.0f);
             }
             
             tofdColors = new Color[256];
@@ -56,11 +55,11 @@ namespace Assets.Scrips.Modules.RsConfig
                 val -= (badgray << 24);
                 uint red = (byte)(val >> 16);
                 val -= (red << 16);
-                uint blue = (byte)(val >> 8);
-                val -= (blue << 8);
-                uint green = (byte)val;
-                tofdColors[i] = new Color(red / 255.0f, blue / 255.0f, green / 255.0f);
-                tofdVectors[i] = new Vector4(red / 255.0f, blue / 255.0f, green / 255.0f, 1.0f);
+                uint green = (byte)(val >> 8);
+                val -= (green << 8);
+                uint blue = (byte)val;
+                tofdColors[i] = new Color(red / 255.0f, green / 255.0f, blue / 255.0f);
+                tofdVectors[i] = new Vector4(red / 255.0f, green / 255.0f, blue / 255.0f, 1.0f);
             }
             
             depthColors = new Color[256];
@@ -72,11 +71,11 @@ namespace Assets.Scrips.Modules.RsConfig
                 val -= (badgray << 24);
                 uint red = (byte)(val >> 16);
                 val -= (red << 16);
-                uint blue = (byte)(val >> 8);
-                val -= (blue << 8);
-                uint green = (byte)val;
-                depthColors[i] = new Color(red / 255.0f, blue / 255.0f, green / 255.0f);
-                depthVectors[i] = new Vector4(red / 255.0f, blue / 255.0f, green / 255.0f, 1.0f);
+                uint green = (byte)(val >> 8);
+                val -= (green << 8);
+                uint blue = (byte)val;
+                depthColors[i] = new Color(red / 255.0f, green / 255.0f, blue / 255.0f);
+                depthVectors[i] = new Vector4(red / 255.0f, green / 255.0f, blue / 255.0f, 1.0f);
             }
 
             // The return value exists only so that Init can run from a static field initializer.
