@@ -34,7 +34,7 @@ namespace Assets.Scrips.Modules.RsComponents
                     Camera uiCamera = Singleton<SuperSensorRepository>.Instance.SceneCamera.uiCamera;
                     if (area != null && uiCamera != null &&
                         !RectTransformUtility.RectangleContainsScreenPoint(area,
-                            (Vector2)Input.mousePosition, uiCamera))
+                            Input.mousePosition, uiCamera))
                     {
                         return;
                     }
