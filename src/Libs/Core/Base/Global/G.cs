@@ -36,8 +36,7 @@ namespace Assets.Libs.Core.Base.Global
                     {
                         if (_mInstance == null)
                         {
-                            var _mGameObject = new GameObject(typeof(T).Name);
-                            _mInstance =  _mGameObject.AddComponent<T>();
+                            _mInstance = new GameObject(typeof(T).Name).AddComponent<T>();
                         }
                     }
                 }
