@@ -47,8 +47,8 @@ namespace Assets.Scrips.Modules.RsCommon
         public Texture2D intersectionGray;
         public Texture2D pncFullPath;
         public Texture2D pncFullPathTail;
-        public Texture2D pnPath;
-        public Texture2D pnPathWhite;
+        public Texture2D pncPath;
+        public Texture2D pncPathWhite;
         public Texture2D alphaGradient;
         public Texture2D  pncPathTrajectoryColorGradient;
         public Texture2D  pncPathTrajectoryColorGradientGray;
@@ -142,8 +142,8 @@ namespace Assets.Scrips.Modules.RsCommon
             pncFullPath = Resources.Load<Texture2D>("Textures/Rendering/PncFullPath");
             pncFullPathTail = Resources.Load<Texture2D>("Textures/Rendering/PncFullPathTail");
 
-            pnPath = Resources.Load<Texture2D>("Textures/Rendering/PncPath");
-            pnPathWhite = Resources.Load<Texture2D>("Textures/Rendering/PncPathWhite");
+            pncPath = Resources.Load<Texture2D>("Textures/Rendering/PncPath");
+            pncPathWhite = Resources.Load<Texture2D>("Textures/Rendering/PncPathWhite");
 
             alphaGradient = Resources.Load<Texture2D>("Textures/Rendering/AlphaGradient");
 
