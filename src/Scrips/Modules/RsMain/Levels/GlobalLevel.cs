@@ -19,7 +19,7 @@ namespace Assets.Scrips.Modules.RsMain.Levels
     /// </summary>
     public class GlobalLevel
     {
-        private bool _isLoadingScene;
+        private bool _isInitialized;
         private GlobalUiManager _globalUiManager;
         private GlobalDataManager _globalDataManager;
 
@@ -30,12 +30,12 @@ namespace Assets.Scrips.Modules.RsMain.Levels
             AddEvent();
 
             // The flag is set last, so Update does nothing until both managers exist.
-            _isLoadingScene = true;
+            _isInitialized = true;
         }
 
         public void Update()
         {
-            if (!_isLoadingScene)
+            if (!_isInitialized)
             {
                 return;
             }
