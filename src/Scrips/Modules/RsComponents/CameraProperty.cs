@@ -55,8 +55,7 @@ namespace Assets.Scrips.Modules.RsComponents
         private void Update()
         {
             // Input over UI is ignored so dragging a panel does not move the scene.
-            bool isPointerOverUI = IsPointerOverUi();
-            if (isPointerOverUI)
+            if (IsPointerOverUi())
             {
                 return;
             }
