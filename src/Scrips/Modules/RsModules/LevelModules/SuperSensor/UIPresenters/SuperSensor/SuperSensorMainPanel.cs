@@ -121,7 +121,7 @@ namespace Assets.Scrips.Modules.RsModules.LevelModules.SuperSensor.UIPresenters.
 
         protected override void AddListener()
         {
-            _buttonSetting.onClick.AddListener(OnBtnExitEnvClick);
+            _buttonSetting.onClick.AddListener(OnButtonSettingClick);
             _buttonDeviceSetting.onClick.AddListener(OnButtonDeviceSettingClick);
             _buttonRgbImageEnable.onClick.AddListener(OnButtonRgbImageEnableClick);
             _buttonLanguageSwitchEn.onClick.AddListener(OnLanguageSwitchEnClick);
@@ -148,7 +148,7 @@ namespace Assets.Scrips.Modules.RsModules.LevelModules.SuperSensor.UIPresenters.
 
         protected override void RemoveListener()
         {
-            _buttonSetting.onClick.RemoveListener(OnBtnExitEnvClick);
+            _buttonSetting.onClick.RemoveListener(OnButtonSettingClick);
             _buttonDeviceSetting.onClick.RemoveListener(OnButtonDeviceSettingClick);
             _buttonRgbImageEnable.onClick.RemoveListener(OnButtonRgbImageEnableClick);
             _buttonLanguageSwitchEn.onClick.RemoveListener(OnLanguageSwitchEnClick);
@@ -401,10 +401,7 @@ namespace Assets.Scrips.Modules.RsModules.LevelModules.SuperSensor.UIPresenters.
             SlamDataWriterEnable();
         }
 
-        /// <summary>
-        /// Despite the handler name, this opens the settings panel.
-        /// </summary>
-        private void OnBtnExitEnvClick()
+        private void OnButtonSettingClick()
         {
             EventDispatcher.TriggerEvent("OnShowRendering4DPanel", "SettingsPanel", true);
         }
