@@ -595,9 +595,8 @@ namespace Assets.Scrips.Modules.RsModules.LevelModules.SuperSensor.UIPresenters.
         private void OnButtonTextPointsSizeClick()
         {
             var rsConfigGlobal = Singleton<ConfigGlobal>.Instance;
-            const float val = 0.005f;
-            if (rsConfigGlobal.pointSize.Equals(val)) return;
-            rsConfigGlobal.pointSize = val;
+            if (rsConfigGlobal.pointSize.Equals(ConfigGlobal.PointSizeDefault)) return;
+            rsConfigGlobal.pointSize = ConfigGlobal.PointSizeDefault;
             EventDispatcher.TriggerEvent("OnPointSizeChange");
         }
 
@@ -630,9 +629,8 @@ namespace Assets.Scrips.Modules.RsModules.LevelModules.SuperSensor.UIPresenters.
         private void OnButtonTextBrightnessClick()
         {
             var rsConfigGlobal = Singleton<ConfigGlobal>.Instance;
-            const float defVal = 0.5f;
-            if (rsConfigGlobal.brightness.Equals(defVal)) return;
-            rsConfigGlobal.brightness = defVal;
+            if (rsConfigGlobal.brightness.Equals(ConfigGlobal.BrightnessDefault)) return;
+            rsConfigGlobal.brightness = ConfigGlobal.BrightnessDefault;
             EventDispatcher.TriggerEvent("OnBrightnessChange");
         }
 
