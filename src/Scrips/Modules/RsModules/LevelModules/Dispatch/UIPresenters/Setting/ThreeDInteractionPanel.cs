@@ -44,7 +44,7 @@ namespace Assets.Scrips.Modules.RsModules.LevelModules.Dispatch.UIPresenters.Set
         //按钮
         private Button _btnReset;
         private Button _btnLeft;
-        private Button _btnLefRight;
+        private Button _btnRight;
 
         //指向ui画布的相机
         private Camera _uiCamera;
@@ -58,7 +58,7 @@ namespace Assets.Scrips.Modules.RsModules.LevelModules.Dispatch.UIPresenters.Set
             //按钮
             _btnReset = parent.Find("TopRight/BtnReset").GetComponent<Button>();
             _btnLeft = parent.Find("TopRight/BtnRotateLeft").GetComponent<Button>();
-            _btnLefRight = parent.Find("TopRight/BtnRotateRight").GetComponent<Button>();
+            _btnRight = parent.Find("TopRight/BtnRotateRight").GetComponent<Button>();
 
             // The axis root is handed to the main camera's CameraProperty before its children are
             // looked up; with no main camera or no CameraProperty the cube is only wired up
@@ -90,14 +90,14 @@ namespace Assets.Scrips.Modules.RsModules.LevelModules.Dispatch.UIPresenters.Set
         {
             _btnReset.onClick.AddListener(OnBtnResetClick);
             _btnLeft.onClick.AddListener(OnBtnLeftRotate);
-            _btnLefRight.onClick.AddListener(OnBtnRightRotate);
+            _btnRight.onClick.AddListener(OnBtnRightRotate);
         }
 
         protected override void RemoveListener()
         {
             _btnReset.onClick.RemoveListener(OnBtnResetClick);
             _btnLeft.onClick.RemoveListener(OnBtnLeftRotate);
-            _btnLefRight.onClick.RemoveListener(OnBtnRightRotate);
+            _btnRight.onClick.RemoveListener(OnBtnRightRotate);
         }
 
         /// <summary>
@@ -174,7 +174,7 @@ namespace Assets.Scrips.Modules.RsModules.LevelModules.Dispatch.UIPresenters.Set
             bool enable = cameraConfig.currentCameraView != CameraView.FrontView;
 
             _btnLeft.gameObject.SetActive(enable);
-            _btnLefRight.gameObject.SetActive(enable);
+            _btnRight.gameObject.SetActive(enable);
 
             // Raised even when the view did not change, so listeners always re-read the current
             // view.
