@@ -133,13 +133,13 @@ namespace Assets.Scrips.Modules.RsModules.LevelModules.Dispatch.UIPresenters.Exe
         protected override void AddListener()
         {
             _btnWindowRgb.onClick.AddListener(OnBtnWindowRgbClick);
-            _saveImage.onClick.AddListener(OnSaveImageCLick);
+            _saveImage.onClick.AddListener(OnSaveImageClick);
         }
 
         protected override void RemoveListener()
         {
             _btnWindowRgb.onClick.RemoveListener(OnBtnWindowRgbClick);
-            _saveImage.onClick.RemoveListener(OnSaveImageCLick);
+            _saveImage.onClick.RemoveListener(OnSaveImageClick);
         }
         protected override void PreDispose()
         {
@@ -157,7 +157,7 @@ namespace Assets.Scrips.Modules.RsModules.LevelModules.Dispatch.UIPresenters.Exe
             UpdateWindowRgbCameraShow();
         }
 
-        private void UpdateFrameData(SdkFrameData dataIn, bool isTImeOut)
+        private void UpdateFrameData(SdkFrameData dataIn, bool isTimeOut)
         {
             // A change in the JPEG flag is taken only from real frames; a null frame keeps the
             // current mode.
@@ -169,15 +169,15 @@ namespace Assets.Scrips.Modules.RsModules.LevelModules.Dispatch.UIPresenters.Exe
             }
             if (!_isCompressedJpeg)
             {
-                UpdatesSdkRgbFrameData(dataIn, isTImeOut);
+                UpdatesSdkRgbFrameData(dataIn, isTimeOut);
                 return;
             }
-            UpdatesJpegRgbFrameData(dataIn, isTImeOut);
+            UpdatesJpegRgbFrameData(dataIn, isTimeOut);
         }
 
-        private void UpdatesSdkRgbFrameData(SdkFrameData dataIn, bool isTImeOut)
+        private void UpdatesSdkRgbFrameData(SdkFrameData dataIn, bool isTimeOut)
         {
-            if (isTImeOut)
+            if (isTimeOut)
             {
                 ResetData();
                 // On timeout the buffer has just been zeroed, so uploading it shows a black frame
@@ -239,9 +239,9 @@ namespace Assets.Scrips.Modules.RsModules.LevelModules.Dispatch.UIPresenters.Exe
             Array.Clear(_dataRgb, 0, _dataRgb.Length);
         }
 
-        private void UpdatesJpegRgbFrameData(SdkFrameData dataIn, bool isTImeOut)
+        private void UpdatesJpegRgbFrameData(SdkFrameData dataIn, bool isTimeOut)
         {
-            if (isTImeOut)
+            if (isTimeOut)
             {
                 SetJpegImage(_defaultImage);
                 return;
@@ -400,7 +400,7 @@ namespace Assets.Scrips.Modules.RsModules.LevelModules.Dispatch.UIPresenters.Exe
             rectTransform.localScale = new Vector3(1, multi, 1);
         }
 
-        private void OnSaveImageCLick()
+        private void OnSaveImageClick()
         {
             int currentType = (int)ConfigGlobal.Instance.PictureSaveType;
             _data.SavePicture(currentType, () =>
