@@ -415,7 +415,7 @@ namespace Assets.Scrips.Modules.RsModules.LevelModules.SuperSensor.UIPresenters.
             Debug.Log(_sbLog.ToString());
         }
 
-        private void CLear()
+        private void Clear()
         {
             foreach (var item in _deviceItemDictionary.Values)
             {
