@@ -387,13 +387,13 @@ namespace Assets.Scrips.Modules.RsModules.LevelModules.SuperSensor.UIPresenters.
                 if (item.Key.Equals(name))
                 {
                     // Requested state as a byte: 1 opens a closed device, 0 closes an open one.
-                    var isOpen = item.Value.sdkDeviceEvent.isOpen ? 0 : 1;
+                    var openRequest = item.Value.sdkDeviceEvent.isOpen ? 0 : 1;
 
-                    _data.OperatorDevice(item.Key, (byte)isOpen, () =>
+                    _data.OperatorDevice(item.Key, (byte)openRequest, () =>
                     {
                         // Local state and the marker change only in the completion callback, after
                         // DeviceData reports the operation.
-                        item.Value.sdkDeviceEvent.isOpen = (isOpen == 1);
+                        item.Value.sdkDeviceEvent.isOpen = (openRequest == 1);
 
                         item.Value.SetOpenStatus(item.Value.sdkDeviceEvent.isOpen);
                     });
