@@ -66,9 +66,9 @@ namespace Assets.Scrips.Modules.RsModules.LevelModules.Dispatch.UIPresenters.Com
             CoroutineManager.StartMonoCoroutine(_hintEnum);
         }
 
-        private IEnumerator ShowHintEnum(string meg)
+        private IEnumerator ShowHintEnum(string msg)
         {
-            _textInfo.text = meg;
+            _textInfo.text = msg;
             Enable();
             yield return new WaitForSeconds(2f);
             // Guards the case where the presenter was destroyed during the wait.
