@@ -20,7 +20,7 @@ namespace Assets.Scrips.Modules.RsModules.LevelModules.Dispatch.UIPresenters.Set
     /// </summary>
     public class OtaInstallPanel : BaseUiPresenter
     {
-        private bool _isUpdateValue = false;
+        private bool _isInstalling = false;
 
         private Button _close;
         private TMP_Text _log;
@@ -96,7 +96,7 @@ namespace Assets.Scrips.Modules.RsModules.LevelModules.Dispatch.UIPresenters.Set
 
             // Reopened while an install still runs, the panel shows that install instead of
             // starting a second one.
-            if (_isUpdateValue)
+            if (_isInstalling)
             {
                 return;
             }
@@ -126,7 +126,7 @@ namespace Assets.Scrips.Modules.RsModules.LevelModules.Dispatch.UIPresenters.Set
         
         private async void Installing()
         {
-            _isUpdateValue = true;
+            _isInstalling = true;
             // The half-second pause lets the panel draw before the first device call.
             await Task.Delay(500);
             
@@ -232,7 +232,7 @@ namespace Assets.Scrips.Modules.RsModules.LevelModules.Dispatch.UIPresenters.Set
                 // The device info is queried again only after success, to pick up the new version.
                 _data.QueryDeviceInfo(otaInputData.uuid);
             }
-            _isUpdateValue = false;
+            _isInstalling = false;
             // The event is raised before the panel disables, so listeners can read otaSuccess.
             // OtaLocalVersionPanel restarts the app when it is true.
             EventDispatcher.TriggerEvent("OtaInstallFinished");
