@@ -127,9 +127,9 @@ namespace Assets.Scrips.Modules.RsModules.LevelModules.Dispatch.UIPresenters.Set
 
         void InitOnEnable() {
             int runMode = _config.appConfig.runMode;
-            _preFrame.interactable = runMode == 1;
-            _nextFrame.interactable = runMode == 1;
-            _progress.interactable = runMode == 1;
+            _preFrame.interactable = runMode == SdkRunMode.Normal;
+            _nextFrame.interactable = runMode == SdkRunMode.Normal;
+            _progress.interactable = runMode == SdkRunMode.Normal;
 
             // 前端组要求临时修改
             _preFrame.interactable = false;
