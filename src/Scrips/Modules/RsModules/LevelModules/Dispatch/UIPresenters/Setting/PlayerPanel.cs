@@ -149,7 +149,7 @@ namespace Assets.Scrips.Modules.RsModules.LevelModules.Dispatch.UIPresenters.Set
 
             // The timestamp is scaled by 10^-9 and shown with three decimals: 1500000000 shows as
             // "1.500".
-            _timeStamp.text = $"{(double) _data.CurrentTimestamp * Math.Pow(10, -9):F3}";
+            _timeStamp.text = $"{_data.CurrentTimestamp * Math.Pow(10, -9):F3}";
 
             // A zero total would divide by zero, so progress falls back to 0; it is 0 to 1, e.g.
             // frame 30 of 120 gives 0.25.
