@@ -281,7 +281,7 @@ namespace Assets.Scrips.Modules.RsModules.LevelModules.Dispatch.UIPresenters.Set
 						// hint and the writer is not started.
 						if (list.Count == 0)
 						{
-								EventDispatcher.TriggerEvent("OnShowHintChange", LanguageModel.GetCurLanguageValue(023));
+								EventDispatcher.TriggerEvent("OnShowHintChange", LanguageModel.GetCurLanguageValue(23));
 								return;
 						}
 
@@ -310,17 +310,17 @@ namespace Assets.Scrips.Modules.RsModules.LevelModules.Dispatch.UIPresenters.Set
 				{
 						// The labels are looked up by path on each call, so they need no stored
 						// references. A renamed node breaks this method.
-						parent.Find("TopLeft/MainPanel/BtnBack/Tip").GetComponent<TMP_Text>().text = LanguageModel.GetCurLanguageValue(034);
+						parent.Find("TopLeft/MainPanel/BtnBack/Tip").GetComponent<TMP_Text>().text = LanguageModel.GetCurLanguageValue(34);
 
-						parent.Find("TopLeft/MainPanel/Tip").GetComponent<TMP_Text>().text = LanguageModel.GetCurLanguageValue(005);
+						parent.Find("TopLeft/MainPanel/Tip").GetComponent<TMP_Text>().text = LanguageModel.GetCurLanguageValue(5);
 
-						parent.Find("TopLeft/MainPanel/DirectorySelect/Tip").GetComponent<TMP_Text>().text = LanguageModel.GetCurLanguageValue(016);
+						parent.Find("TopLeft/MainPanel/DirectorySelect/Tip").GetComponent<TMP_Text>().text = LanguageModel.GetCurLanguageValue(16);
 
-						parent.Find("TopLeft/MainPanel/TopicSelect/Tip").GetComponent<TMP_Text>().text = LanguageModel.GetCurLanguageValue(017);
+						parent.Find("TopLeft/MainPanel/TopicSelect/Tip").GetComponent<TMP_Text>().text = LanguageModel.GetCurLanguageValue(17);
 
-						parent.Find("TopLeft/MainPanel/FileFormat/Tip").GetComponent<TMP_Text>().text = LanguageModel.GetCurLanguageValue(018);
+						parent.Find("TopLeft/MainPanel/FileFormat/Tip").GetComponent<TMP_Text>().text = LanguageModel.GetCurLanguageValue(18);
 
-						parent.Find("TopLeft/MainPanel/StartSave/Text (TMP)").GetComponent<TMP_Text>().text = LanguageModel.GetCurLanguageValue(019);
+						parent.Find("TopLeft/MainPanel/StartSave/Text (TMP)").GetComponent<TMP_Text>().text = LanguageModel.GetCurLanguageValue(19);
 				}
 
 			#endregion
