@@ -496,7 +496,7 @@ namespace Assets.Scrips.Modules.RsModules.LevelModules.Dispatch.UIPresenters.Set
             {
                 if (uint.TryParse(arg0, out var result))
                 {
-                    var ac = ConfigGlobal.Instance;
+                    var config = ConfigGlobal.Instance;
                     // Zero is lifted to 1, so the stored frame count is always at least 1; typing
                     // "0" shows "1" after the refresh below.
                     if (result == 0)
@@ -504,8 +504,8 @@ namespace Assets.Scrips.Modules.RsModules.LevelModules.Dispatch.UIPresenters.Set
                         result = 1;
                     }
 
-                    ac.appConfig.slamFrameCount = result;
-                    ac.SaveAppConfig();
+                    config.appConfig.slamFrameCount = result;
+                    config.SaveAppConfig();
                     EventDispatcher.TriggerEvent("OnSlamCountChange");
                 }
             }
