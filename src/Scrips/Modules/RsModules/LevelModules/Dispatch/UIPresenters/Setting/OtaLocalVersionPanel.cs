@@ -51,7 +51,7 @@ namespace Assets.Scrips.Modules.RsModules.LevelModules.Dispatch.UIPresenters.Set
             
             _version = parent.Find("Center/MainPanel/Version").GetComponent<TMP_Text>();
             _install = parent.Find("Center/MainPanel/Install").GetComponent<Button>();
-            _newVersionTip = (parent.Find("Center/MainPanel/Tip2")).gameObject;
+            _newVersionTip = parent.Find("Center/MainPanel/Tip2").gameObject;
         }
 
         protected override void AddListener()
